@@ -1,0 +1,236 @@
+#region
+
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using Microsoft.Practices.EnterpriseLibrary.Data;
+using ShoppingCart.Business.Entity;
+using ShoppingCart.Business.Entity.Collections;
+
+#endregion
+
+namespace ShoppingCart.DataAccess
+{
+    /// <summary>
+    /// Reads and writes banks; adding and changing a bank also save its accounts inside one
+    /// transaction.
+    /// </summary>
+    public class BancoData : Singleton<BancoData>
+    {
+        private readonly Database BaseDatos = DatabaseFactory.CreateDatabase();
+	      
+        /// <summary>
+        /// Accounts are not loaded here; only Obtener fills Cuentas.
+        /// </summary>
+        public IList<Banco> Listar()
+        {
+            var varCollection = new List<Banco>();
+            var varDbCommand = BaseDatos.GetStoredProcCommand("SelectAllBanco");
+				
+            using (var varDataReader = BaseDatos.ExecuteReader(varDbCommand))
+            {			  
+                while (varDataReader.Read()) 
+                {
+                    varCollection.Add(new Banco
+                    {
+                        IdBanco = varDataReader.GetInt32(varDataReader.GetOrdinal("IdBanco")),
+                        Nombre = varDataReader.GetString(varDataReader.GetOrdinal("Nombre")),
+                        Descripcion = (varDataReader.IsDBNull(varDataReader.GetOrdinal("Descripcion"))) ? null : varDataReader.GetString(varDataReader.GetOrdinal("Descripcion"))
+                    });
+                }
+            }
+            varDbCommand.Dispose();
+            return varCollection;		
+        }
+
+        public Banco Obtener(int idBanco)
+        {
+            // Stays null when no bank matches the id.
+            Banco varBanco = null;
+            var varDbCommand = BaseDatos.GetStoredProcCommand("SelectBanco");
+            BaseDatos.AddInParameter(varDbCommand, "IdBanco", System.Data.DbType.Int32, idBanco);
+				
+            using (var varDataReader = BaseDatos.ExecuteReader(varDbCommand))
+            {			  
+                while (varDataReader.Read()) 
+                {
+                    varBanco = new Banco
+                    {
+                        IdBanco = idBanco,
+                        Nombre = varDataReader.GetString(varDataReader.GetOrdinal("Nombre")),
+                        Descripcion = (varDataReader.IsDBNull(varDataReader.GetOrdinal("Descripcion"))) ? null : varDataReader.GetString(varDataReader.GetOrdinal("Descripcion")),
+                        Cuentas = CuentaData.Instancia.ListarPorIdBanco(idBanco)      
+                    };
+                }
+            }
+            varDbCommand.Dispose();
+            return varBanco;
+        }
+
+        /// <summary>
+        /// Returns the new bank id. The bank and all of its accounts are inserted in one
+        /// transaction, so any failure leaves nothing saved.
+        /// </summary>
+        public int Agregar(Banco banco)
+        {
+            using (var varConnection = BaseDatos.CreateConnection())
+            {
+                varConnection.Open();
+                using (var varTransaction = varConnection.BeginTransaction())
+                {
+                    try
+                    {
+                        var varDbCommand = BaseDatos.GetStoredProcCommand("InsertBanco");
+                        // Output parameter sized to 4 bytes for the Int32 key the procedure
+                        // generates.
+                        BaseDatos.AddOutParameter(varDbCommand, "IdBanco", System.Data.DbType.Int32, 4);
+                        BaseDatos.AddInParameter(varDbCommand, "Nombre", System.Data.DbType.String, banco.Nombre);
+                        BaseDatos.AddInParameter(varDbCommand, "Descripcion", System.Data.DbType.String, banco.Descripcion);
+                        var varTransactions = BaseDatos.ExecuteNonQuery(varDbCommand, varTransaction);
+                        if (varTransactions == 0)
+                            throw new Exception("Error al Agregar Banco.");
+                        
+                        // The new id can only be read after the insert has run, and every account
+                        // needs it.
+                        var idBanco = (int)BaseDatos.GetParameterValue(varDbCommand, "IdBanco");
+
+                        // One command is prepared once and reused for each account, with only its
+                        // values changed per row.
+                        var varDbCommandCuenta = BaseDatos.GetStoredProcCommand("InsertCuenta");
+                        BaseDatos.AddOutParameter(varDbCommandCuenta, "IdCuenta", System.Data.DbType.Int32, 4);
+                        BaseDatos.AddInParameter(varDbCommandCuenta, "IdBanco", System.Data.DbType.Int32);
+                        BaseDatos.AddInParameter(varDbCommandCuenta, "Numero", System.Data.DbType.String);
+                        BaseDatos.AddInParameter(varDbCommandCuenta, "Tipo", System.Data.DbType.Byte);
+                        // Cuentas must not be null; an empty list adds the bank alone.
+                        foreach (var cuenta in banco.Cuentas)
+                        {
+                            BaseDatos.SetParameterValue(varDbCommandCuenta, "IdBanco", idBanco);
+                            BaseDatos.SetParameterValue(varDbCommandCuenta, "Numero",cuenta.Numero);
+                            BaseDatos.SetParameterValue(varDbCommandCuenta, "Tipo", cuenta.Tipo);
+                            varTransactions = BaseDatos.ExecuteNonQuery(varDbCommandCuenta, varTransaction);
+                            if (varTransactions == 0)
+                                throw new Exception("Error al Agregar Cuenta.");
+                        }
+                        // The commit comes before the commands are disposed, so an exception
+                        // raised by a dispose cannot undo saved rows.
+                        varTransaction.Commit();
+                        varDbCommandCuenta.Dispose();
+                        varDbCommand.Dispose();
+                        return idBanco;
+                    }
+                    catch (Exception)
+                    {
+                        // Any failure, including one in an account insert, undoes the bank insert
+                        // too before the exception is passed on.
+                        varTransaction.Rollback();
+                        throw;
+                    }
+                }
+            }           
+        }
+
+        /// <summary>
+        /// Updates the bank, deletes stored accounts whose number is not in banco.Cuentas, then
+        /// inserts every account in banco.Cuentas.
+        /// </summary>
+        public bool Modificar(Banco banco)
+        {
+            using (var varConnection = BaseDatos.CreateConnection())
+            {
+                varConnection.Open();
+                using (var varTransaction = varConnection.BeginTransaction())
+                {
+                    try
+                    {
+                        var varDbCommand = BaseDatos.GetStoredProcCommand("UpdateBanco");
+                        BaseDatos.AddInParameter(varDbCommand, "IdBanco", System.Data.DbType.Int32, banco.IdBanco);
+                        BaseDatos.AddInParameter(varDbCommand, "Nombre", System.Data.DbType.String, banco.Nombre);
+                        BaseDatos.AddInParameter(varDbCommand, "Descripcion", System.Data.DbType.String, banco.Descripcion);
+                        var varTransactions = BaseDatos.ExecuteNonQuery(varDbCommand, varTransaction);
+                        // Zero affected rows, for example when the bank id does not exist, aborts
+                        // and rolls back the whole change.
+                        if (varTransactions == 0)
+                            throw new Exception("Error al Agregar Banco.");
+
+                        var listaCuenta = new CuentaCollection();
+                        var varDbCommandCuenta = BaseDatos.GetStoredProcCommand("SelectCuentaByIdBanco");
+                        BaseDatos.AddInParameter(varDbCommandCuenta, "IdBanco", System.Data.DbType.Int32, banco.IdBanco);
+                        // This reader is not given the transaction, so it runs apart from the bank
+                        // update above.
+                        using (var varDataReader = BaseDatos.ExecuteReader(varDbCommandCuenta))
+                        {
+                            while (varDataReader.Read())
+                            {
+                                // Only IdCuenta is read, so Numero stays unset on these entries
+                                // for the comparison below.
+                                listaCuenta.Add(new Cuenta
+                                {
+                                    IdCuenta = varDataReader.GetInt32(varDataReader.GetOrdinal("IdCuenta"))
+                                });
+                            }
+                        }
+
+                        varDbCommandCuenta = BaseDatos.GetStoredProcCommand("DeleteCuenta");
+                        BaseDatos.AddInParameter(varDbCommandCuenta, "IdCuenta", System.Data.DbType.Int32);
+                        foreach (var cuenta in listaCuenta)
+                        {
+                            // A stored account that is also in the new list is kept and skipped by
+                            // the delete.
+                            var exists = banco.Cuentas.Any(p => p.Numero == cuenta.Numero);
+                            if (exists)
+                                continue;
+
+                            BaseDatos.SetParameterValue(varDbCommandCuenta, "IdCuenta", cuenta.IdCuenta);
+                            // The affected row count of the delete is not checked.
+                            BaseDatos.ExecuteNonQuery(varDbCommandCuenta, varTransaction);
+                        }
+
+                        varDbCommandCuenta = BaseDatos.GetStoredProcCommand("InsertCuenta");
+                        BaseDatos.AddOutParameter(varDbCommandCuenta, "IdCuenta", System.Data.DbType.Int32, 4);
+                        BaseDatos.AddInParameter(varDbCommandCuenta, "IdBanco", System.Data.DbType.Int32);
+                        BaseDatos.AddInParameter(varDbCommandCuenta, "Numero", System.Data.DbType.String);
+                        BaseDatos.AddInParameter(varDbCommandCuenta, "Tipo", System.Data.DbType.Byte);
+                        // Every account in the new list is inserted, kept ones included, so the
+                        // number of accounts saved is the size of banco.Cuentas.
+                        foreach (var cuentas in banco.Cuentas)
+                        {
+                            BaseDatos.SetParameterValue(varDbCommandCuenta, "IdBanco", banco.IdBanco);
+                            BaseDatos.SetParameterValue(varDbCommandCuenta, "Numero", cuentas.Numero);
+                            BaseDatos.SetParameterValue(varDbCommandCuenta, "Tipo", cuentas.Tipo);
+                            varTransactions = BaseDatos.ExecuteNonQuery(varDbCommandCuenta, varTransaction);
+                            if (varTransactions == 0)
+                                throw new Exception("Error al Agregar Cuenta.");
+                        }
+                        varTransaction.Commit();
+                        varDbCommandCuenta.Dispose();
+                        varDbCommand.Dispose();
+                        return true;
+                    }
+                    catch (Exception)
+                    {
+                        // Undoes the update, deletes and inserts together, then passes the
+                        // exception on.
+                        varTransaction.Rollback();
+                        throw;
+                    }
+                }
+            }           
+        }
+
+        /// <summary>
+        /// Only the bank row is deleted here; zero affected rows means the bank did not exist and
+        /// raises an exception.
+        /// </summary>
+        public bool Eliminar(int idBanco)
+        {
+            var varDbCommand = BaseDatos.GetStoredProcCommand("DeleteBanco");
+            BaseDatos.AddInParameter(varDbCommand, "IdBanco", System.Data.DbType.Int32, idBanco);
+            var varTransaction = BaseDatos.ExecuteNonQuery(varDbCommand);
+            if (varTransaction == 0)
+                throw new Exception("Error al Eliminar Banco.");
+            varDbCommand.Dispose();
+            return true;
+        }
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace ShoppingCart.WebSite
+{
+    public partial class Producto : Code.BasePage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+        }
+    }
+}
