@@ -131,8 +131,8 @@ namespace ShoppingCart.DataAccess
         }
 
         /// <summary>
-        /// Updates the bank, deletes stored accounts whose number is not in banco.Cuentas, then
-        /// inserts every account in banco.Cuentas.
+        /// Updates the bank, deletes stored accounts whose number is not in banco.Cuentas, updates
+        /// the ones kept and inserts the new ones.
         /// </summary>
         public bool Modificar(Banco banco)
         {
@@ -162,11 +162,10 @@ namespace ShoppingCart.DataAccess
                         {
                             while (varDataReader.Read())
                             {
-                                // Only IdCuenta is read, so Numero stays unset on these entries
-                                // for the comparison below.
                                 listaCuenta.Add(new Cuenta
                                 {
-                                    IdCuenta = varDataReader.GetInt32(varDataReader.GetOrdinal("IdCuenta"))
+                                    IdCuenta = varDataReader.GetInt32(varDataReader.GetOrdinal("IdCuenta")),
+                                    Numero = varDataReader.GetString(varDataReader.GetOrdinal("Numero"))
                                 });
                             }
                         }
@@ -191,16 +190,24 @@ namespace ShoppingCart.DataAccess
                         BaseDatos.AddInParameter(varDbCommandCuenta, "IdBanco", System.Data.DbType.Int32);
                         BaseDatos.AddInParameter(varDbCommandCuenta, "Numero", System.Data.DbType.String);
                         BaseDatos.AddInParameter(varDbCommandCuenta, "Tipo", System.Data.DbType.Byte);
-                        // Every account in the new list is inserted, kept ones included, so the
-                        // number of accounts saved is the size of banco.Cuentas.
+                        var varDbCommandModificar = BaseDatos.GetStoredProcCommand("UpdateCuenta");
+                        BaseDatos.AddInParameter(varDbCommandModificar, "IdCuenta", System.Data.DbType.Int32);
+                        BaseDatos.AddInParameter(varDbCommandModificar, "IdBanco", System.Data.DbType.Int32);
+                        BaseDatos.AddInParameter(varDbCommandModificar, "Numero", System.Data.DbType.String);
+                        BaseDatos.AddInParameter(varDbCommandModificar, "Tipo", System.Data.DbType.Byte);
+                        // A kept account is updated under its stored id; a new one is inserted.
                         foreach (var cuentas in banco.Cuentas)
                         {
-                            BaseDatos.SetParameterValue(varDbCommandCuenta, "IdBanco", banco.IdBanco);
-                            BaseDatos.SetParameterValue(varDbCommandCuenta, "Numero", cuentas.Numero);
-                            BaseDatos.SetParameterValue(varDbCommandCuenta, "Tipo", cuentas.Tipo);
-                            varTransactions = BaseDatos.ExecuteNonQuery(varDbCommandCuenta, varTransaction);
+                            var guardada = listaCuenta.FirstOrDefault(p => p.Numero == cuentas.Numero);
+                            var varDbCommandGuardar = guardada == null ? varDbCommandCuenta : varDbCommandModificar;
+                            if (guardada != null)
+                                BaseDatos.SetParameterValue(varDbCommandGuardar, "IdCuenta", guardada.IdCuenta);
+                            BaseDatos.SetParameterValue(varDbCommandGuardar, "IdBanco", banco.IdBanco);
+                            BaseDatos.SetParameterValue(varDbCommandGuardar, "Numero", cuentas.Numero);
+                            BaseDatos.SetParameterValue(varDbCommandGuardar, "Tipo", cuentas.Tipo);
+                            varTransactions = BaseDatos.ExecuteNonQuery(varDbCommandGuardar, varTransaction);
                             if (varTransactions == 0)
-                                throw new Exception("Error al Agregar Cuenta.");
+                                throw new Exception(guardada == null ? "Error al Agregar Cuenta." : "Error al Modificar Cuenta.");
                         }
                         varTransaction.Commit();
                         varDbCommandCuenta.Dispose();

@@ -258,12 +258,10 @@ namespace ShoppingCart.DataAccess
                         }
                         else
                         {
-                            // With no Envio the shipping row is deleted. As with line items, this
-                            // throws and rolls back when the order had no shipping row to delete.
+                            // With no Envio the shipping row is deleted, if the order had one.
                             cmdE = BaseDatos.GetStoredProcCommand("DeleteEnvio");
                             BaseDatos.AddInParameter(cmdE, "IdPedido", DbType.Int32, pedido.IdPedido);
-                            fila = BaseDatos.ExecuteNonQuery(cmdE, trans);
-                            if (fila == 0) throw new Exception("Error al Eliminar Envio.");
+                            BaseDatos.ExecuteNonQuery(cmdE, trans);
                         }
 
 

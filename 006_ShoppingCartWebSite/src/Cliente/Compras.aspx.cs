@@ -3,6 +3,7 @@ using System.Linq;
 using System.Collections.Generic;
 
 using ShoppingCart.Business.Entity;
+using ShoppingCart.Business.Entity.Enums;
 using ShoppingCart.Business.Logic;
 using ShoppingCart.WebSite.Code;
 
@@ -29,7 +30,7 @@ namespace ShoppingCart.WebSite.Cliente
         private void LoadPedidos()
         {
             // Only orders in the valid state for the current client are listed.
-            var pedidos = PedidoManager.Instancia.ListarPorIdCliente(IdCliente, (byte)EstadoPedido.Valido);
+            var pedidos = PedidoManager.Instancia.ListarPorIdCliente(IdCliente, (byte)Estado.Valido);
             BindControl<Pedido>.BindGrid(gvPedidos, pedidos);
 
              // selecionar por defecto el primer elemento del grid

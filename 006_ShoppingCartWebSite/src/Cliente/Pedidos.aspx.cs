@@ -6,6 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using ShoppingCart.Business.Logic;
 using ShoppingCart.Business.Entity;
+using ShoppingCart.Business.Entity.Enums;
 using ShoppingCart.WebSite.Code;
 
 namespace ShoppingCart.WebSite.Cliente
@@ -63,19 +64,19 @@ namespace ShoppingCart.WebSite.Cliente
         private bool PerteneceACliente(int idPedido)
         {
             var manager = Singleton<PedidoManager>.Instancia;
-            return manager.ListarPorIdCliente(IdCliente, new byte?((byte)Constants.EstadoPedido.Procesando)).Any(p => p.IdPedido == idPedido)
-                || manager.ListarPorIdCliente(IdCliente, new byte?((byte)Constants.EstadoPedido.Enviado)).Any(p => p.IdPedido == idPedido);
+            return manager.ListarPorIdCliente(IdCliente, new byte?((byte)Estado.Procesando)).Any(p => p.IdPedido == idPedido)
+                || manager.ListarPorIdCliente(IdCliente, new byte?((byte)Estado.Enviado)).Any(p => p.IdPedido == idPedido);
         }
 
         private void LoadPedidos()
         {
             // Cargar pedidos del cliente de estado procesando
             var procesando = Singleton<PedidoManager>.Instancia
-                .ListarPorIdCliente(IdCliente, new byte?((byte)Constants.EstadoPedido.Procesando));
+                .ListarPorIdCliente(IdCliente, new byte?((byte)Estado.Procesando));
 
             // Cargar pedidos del cliente de estado enviado
             var enviado = Singleton<PedidoManager>.Instancia
-                .ListarPorIdCliente(IdCliente, new byte?((byte)Constants.EstadoPedido.Enviado));
+                .ListarPorIdCliente(IdCliente, new byte?((byte)Estado.Enviado));
 
             // Unir los pedidos enviados a la lista de procesando
             foreach (var e in enviado) procesando.Add(e);

@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace ShoppingCart.Business.Entity.Collections
+{
+    public class ParametroCollection : List<Parametro>
+    {
+    }
+}
