@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 namespace ObleTra.Controls.ComboBox
 {
+	using EventArgs = System.EventArgs;
 	/// <summary>Combination of a combobox and listview</summary>
 	[SecurityPermission(SecurityAction.LinkDemand, Flags = SecurityPermissionFlag.UnmanagedCode)]
 	[ToolboxItem(true)]
