@@ -3,4 +3,4 @@
 set -euo pipefail
 export DEBIAN_FRONTEND=noninteractive
 apt-get update
-apt-get install -y mono-complete mariadb-server xvfb xauth
+apt-get install -y mono-complete mariadb-server xvfb xauth nginx-light mono-fastcgi-server4 curl

@@ -10,7 +10,7 @@
 SET NAMES utf8mb4;
 
 DROP TABLE IF EXISTS Envio, DetallePedido, Pedido, ProductoDepartamento, Producto, Linea,
-    Cliente, Distrito, Provincia, Departamento, Cuenta, Banco;
+    Cliente, Distrito, Provincia, Departamento, Cuenta, Banco, Usuarios, UsuariosRoles;
 
 -- ---------------------------------------------------------------------------------------------
 -- Tablas
@@ -752,3 +752,23 @@ INSERT INTO Banco (IdBanco, Nombre, Descripcion) VALUES
 
 INSERT INTO Cuenta (IdCuenta, IdBanco, Numero, Tipo) VALUES
     (1, 1, '191-12345678-0-01', 0);
+
+-- Usuarios y roles del inicio de sesion (stubs/Membership), con el administrador inicial.
+CREATE TABLE Usuarios (
+    UserId CHAR(36) NOT NULL PRIMARY KEY,
+    UserName VARCHAR(100) NOT NULL UNIQUE,
+    Password VARCHAR(128) NOT NULL,
+    Email VARCHAR(150) NULL,
+    CreationDate DATETIME NOT NULL,
+    LastLoginDate DATETIME NOT NULL
+);
+
+CREATE TABLE UsuariosRoles (
+    UserName VARCHAR(100) NOT NULL,
+    RoleName VARCHAR(50) NOT NULL,
+    PRIMARY KEY (UserName, RoleName)
+);
+
+INSERT INTO Usuarios (UserId, UserName, Password, Email, CreationDate, LastLoginDate)
+VALUES ('6f1c2d3e-4b5a-4c6d-8e7f-9a0b1c2d3e4f', 'admin', 'admin123', 'admin@shoppingcart.localhost', NOW(), NOW());
+INSERT INTO UsuariosRoles (UserName, RoleName) VALUES ('admin', 'Administrador');

@@ -128,7 +128,7 @@ namespace ShoppingCart.WebSite
                     // identified by the chosen account and operation number.
                     var pedido = new Pedido
                     {
-                        Cliente = new Cliente { IdCliente = IdCliente },
+                        Cliente = new Business.Entity.Cliente { IdCliente = IdCliente },
                         Departamento = new Departamento { IdDepartamento = IdDepartamento },
                         Fecha = DateTime.Now,
                         Estado = Convert.ToByte(Estado.PorConfirmar),
@@ -163,7 +163,7 @@ namespace ShoppingCart.WebSite
                     {
                         pedido.Detalle.Add(new DetallePedido
                         {
-                            Producto = new Producto { IdProducto = producto.IdProducto },
+                            Producto = new Business.Entity.Producto { IdProducto = producto.IdProducto },
                             Cantidad = producto.Cantidad,
                             Precio = producto.Precio,
                             Descuento = 0
@@ -262,7 +262,7 @@ namespace ShoppingCart.WebSite
 
         private void LoadCarrito()
         {
-            BindControl<Producto>.BindGrid(gvProductos, Carrito);
+            BindControl<Business.Entity.Producto>.BindGrid(gvProductos, Carrito);
             CalcularMontos();
             upRegistro.Update();
             // The register button is hidden while the cart is empty, so an order always has at

@@ -53,7 +53,7 @@ namespace ShoppingCart.WebSite
                 if (registrado == null || cantidad <= 0)
                     return;
 
-                var producto = new Producto()
+                var producto = new Business.Entity.Producto()
                     {
                         IdProducto = idProducto,
                         Nombre = ((Literal)e.Item.FindControl("litNombre")).Text,
@@ -80,7 +80,7 @@ namespace ShoppingCart.WebSite
                     producto.Cantidad = 1;
             }
 
-            BindControl<Producto>.BindDataList(dlProductos, productos);
+            BindControl<Business.Entity.Producto>.BindDataList(dlProductos, productos);
         }
     }
 }

@@ -2,7 +2,7 @@ using System;
 
 namespace ShoppingCart.WebSite
 {
-    public partial class Producto : Code.BasePage
+    public partial class ProductoPage : Code.BasePage
     {
         protected void Page_Load(object sender, EventArgs e)
         {

@@ -36,7 +36,7 @@ namespace ShoppingCart.WebSite.Admin
         private void CargarBancos()
         {
             var bancos = Singleton<BancoManager>.Instancia.Listar();
-            BindControl<Banco>.BindGrid(gvBancos, bancos);
+            BindControl<Business.Entity.Banco>.BindGrid(gvBancos, bancos);
             litMensaje.Text = string.Empty;
         }
 

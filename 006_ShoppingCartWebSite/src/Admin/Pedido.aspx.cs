@@ -11,6 +11,7 @@ using System.Web.UI.WebControls;
 using ShoppingCart.Business.Logic;
 using ShoppingCart.Business.Entity;
 using ShoppingCart.Business.Entity.Collections;
+using Enums = ShoppingCart.Business.Entity.Enums;
 
 using ShoppingCart.WebSite.Code;
 
@@ -243,7 +244,7 @@ namespace ShoppingCart.WebSite.Admin
 
         private void CargarClientes()
         {
-            IList<Cliente> clientes = Singleton<ClienteManager>.Instancia.Listar();
+            IList<Business.Entity.Cliente> clientes = Singleton<ClienteManager>.Instancia.Listar();
             ddlCliente.DataTextField = "NombreCompleto";
             ddlCliente.DataValueField = "IdCliente";
             ddlCliente.DataSource = clientes;
@@ -301,8 +302,8 @@ namespace ShoppingCart.WebSite.Admin
 
         private void CargarBancos()
         {
-            IList<Banco> bancos = Singleton<BancoManager>.Instancia.Listar();
-            BindControl<Banco>.BindDropDownList(ddlBanco, bancos);
+            IList<Business.Entity.Banco> bancos = Singleton<BancoManager>.Instancia.Listar();
+            BindControl<Business.Entity.Banco>.BindDropDownList(ddlBanco, bancos);
 
             // With no banks, no accounts are loaded and the currency literal keeps its previous
             // text.
@@ -508,7 +509,7 @@ namespace ShoppingCart.WebSite.Admin
         {
             ShoppingCart.Business.Entity.Pedido pedido = new ShoppingCart.Business.Entity.Pedido()
             {
-                Cliente = new Cliente() { IdCliente = Convert.ToInt32(this.ddlCliente.SelectedValue) },
+                Cliente = new Business.Entity.Cliente() { IdCliente = Convert.ToInt32(this.ddlCliente.SelectedValue) },
                 Departamento = new Departamento() { IdDepartamento = Convert.ToInt32(this.ddlDepartamento.SelectedValue) },
                 Fecha = this.GetCurrentDatetime(this.txtFecha.Text),
                 Documento = (Byte)Enum.Parse(typeof(Enums.Documento), this.ddlDocumento.SelectedValue),

@@ -89,7 +89,7 @@ namespace ShoppingCart.WebSite.Admin
         private void CargarPedidos(int idDepartamento, int idCliente, byte estado)
         {
             var pedidos = Singleton<PedidoManager>.Instancia.Buscar(idDepartamento, idCliente, estado);
-            BindControl<Pedido>.BindGrid(gvPedidos, pedidos);
+            BindControl<Business.Entity.Pedido>.BindGrid(gvPedidos, pedidos);
             litMensaje.Text = string.Empty;
         }
 

@@ -47,7 +47,7 @@ namespace ShoppingCart.WebSite.Admin
         private void CargarProductos()
         {
             var productos = Singleton<ProductoManager>.Instancia.Listar();
-            BindControl<Producto>.BindDropDownList(ddlProductos, productos);
+            BindControl<Business.Entity.Producto>.BindDropDownList(ddlProductos, productos);
             litMensaje.Text = string.Empty;
             if (productos.Count == 0) return;
             CargarProducto(productos.First().IdProducto);
@@ -74,7 +74,7 @@ namespace ShoppingCart.WebSite.Admin
             try
             {
                 var lstPrecios = new PrecioStockCollection();
-                lstPrecios.AddRange(gvPrecios.Rows.Cast<GridViewRow>().Select(row => new PrecioStock { Producto = new Producto { IdProducto = int.Parse(litIdProducto.Text) }, Departamento = new Departamento { IdDepartamento = Convert.ToInt32(row.Cells[0].Text) }, Stock = Convert.ToInt32(((TextBox)row.FindControl("txtStock")).Text), Precio = Convert.ToDecimal(((TextBox)row.FindControl("txtPrecio")).Text), Estado = Convert.ToBoolean(((CheckBox)row.FindControl("ckbEstado")).Checked), }));
+                lstPrecios.AddRange(gvPrecios.Rows.Cast<GridViewRow>().Select(row => new PrecioStock { Producto = new Business.Entity.Producto { IdProducto = int.Parse(litIdProducto.Text) }, Departamento = new Departamento { IdDepartamento = Convert.ToInt32(row.Cells[0].Text) }, Stock = Convert.ToInt32(((TextBox)row.FindControl("txtStock")).Text), Precio = Convert.ToDecimal(((TextBox)row.FindControl("txtPrecio")).Text), Estado = Convert.ToBoolean(((CheckBox)row.FindControl("ckbEstado")).Checked), }));
                 Singleton<ProductoDepartamentoManager>.Instancia.Agregar(lstPrecios);
                 litMensaje.Text = "<div class=\"message info\"><p>Exito! los precios se guardaron satisfactoriamente.</p></div>";
             }

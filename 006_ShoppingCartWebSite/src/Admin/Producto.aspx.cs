@@ -25,7 +25,7 @@ namespace ShoppingCart.WebSite.Admin
         private void CargarLineas()
         {
             var lineas = Singleton<LineaManager>.Instancia.Listar();
-            BindControl<Linea>.BindDropDownList(ddlIdLinea, lineas);
+            BindControl<Business.Entity.Linea>.BindDropDownList(ddlIdLinea, lineas);
         }
 
         private void CargarAccion()
@@ -88,7 +88,7 @@ namespace ShoppingCart.WebSite.Admin
                                    Icono = string.Empty,
                                    Imagen = string.Empty,
                                    Estado = chkEstado.Checked,
-                                   Linea = new Linea { IdLinea = Convert.ToInt32(ddlIdLinea.SelectedValue) }
+                                   Linea = new Business.Entity.Linea { IdLinea = Convert.ToInt32(ddlIdLinea.SelectedValue) }
                                };
 
             if (fupImagen.HasFile)

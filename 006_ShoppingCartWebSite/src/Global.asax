@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="ShoppingCart.WebSite.Global" Language="C#" %>
