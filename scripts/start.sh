@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Starts the site (run as root, after scripts/setup.sh): MariaDB with its database (created and
 # loaded when missing), then the web root under mono-fastcgi-server4 behind nginx on 127.0.0.1,
+# the stand-in mail server stubs/smtp on 127.0.0.1:2525 (when not running yet),
 # and prints the address. Usage: scripts/start.sh [port] [web root] [database]
 set -euo pipefail
 cd "$(dirname "$0")/.."
@@ -8,6 +9,9 @@ port=${1:-8080}
 root=$(realpath "${2:-006_ShoppingCartWebSite/src}")
 db=${3:-ShoppingCart}
 bash scripts/database.sh "$db"
+if ! (echo > /dev/tcp/127.0.0.1/2525) 2>/dev/null; then
+  setsid /usr/bin/python3 stubs/smtp/servidor.py > /tmp/shoppingcart-smtp.log 2>&1 < /dev/null &
+fi
 [ -f "$root/bin/ShoppingCart.WebSite.dll" ] || dotnet build 006_ShoppingCartWebSite
 run=/tmp/shoppingcart-$port
 fcgi=$((port + 1000))

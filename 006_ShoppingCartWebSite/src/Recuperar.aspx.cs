@@ -19,7 +19,7 @@ namespace ShoppingCart.WebSite
         {
             try
             {
-                var user = Membership.GetUser(txtUsername.Text);
+                var user = Membership.GetUser(txtUsername.Text) ?? Membership.GetUser(Singleton<ClienteManager>.Instancia.ObtenerPorDni(txtUsername.Text).UserID);
                 var cliente = Singleton<ClienteManager>.Instancia.ObtenerPorDni(txtUsername.Text);
                 var Email = Request.MapPath("~/Templates/RecoveryPassword.htm");
                 var sr = new StreamReader(Email);

@@ -43,7 +43,7 @@ namespace ShoppingCart.WebSite.Cliente
                 cliente.Direccion = txtDireccion.Text.Trim();
                 cliente.Dni = txtNumeroDocumento.Text.Trim();
                 cliente.Email = txtEmail.Text.Trim();
-                if (user.Email != cliente.Email) user.Email = cliente.Email;
+                if (user.Email != cliente.Email) { user.Email = cliente.Email; Membership.UpdateUser(user); }
                 cliente.FechaNacimiento = GetCurrentDatetime(txtFechaNacimiento.Text.Trim());
                 if (fuFoto.HasFile)
                 {
