@@ -55,7 +55,7 @@ namespace ShoppingCart.WebSite.Tests
                     if (opcion == null) continue;
                     valor = HtmlEntity.DeEntitize(opcion.GetAttributeValue("value", opcion.InnerText));
                 }
-                else if (nodo.Name == "textarea") valor = HtmlEntity.DeEntitize(nodo.InnerText);
+                else if (nodo.Name == "textarea") valor = HtmlEntity.DeEntitize(nodo.InnerText).TrimStart('\r').TrimStart('\n');
                 else valor = HtmlEntity.DeEntitize(nodo.GetAttributeValue("value", tipo == "checkbox" || tipo == "radio" ? "on" : ""));
                 valores.Add(new KeyValuePair<string, string>(nombre, valor));
             }

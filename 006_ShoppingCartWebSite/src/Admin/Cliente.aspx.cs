@@ -100,7 +100,7 @@ namespace ShoppingCart.WebSite.Admin
             ddlProvincia.SelectedValue = provincia.IdProvincia.ToString();
             ddlDistrito.SelectedValue = cliente.Distrito.IdDistrito.ToString();
 
-            if (!string.IsNullOrEmpty(cliente.Foto)) imgFoto.ImageUrl = cliente.Foto;
+            if (!string.IsNullOrEmpty(cliente.Foto)) imgFoto.ImageUrl = ConfigurationManager.AppSettings["Foto"] + cliente.Foto;
         }
 
         private void GuardarAccion()
@@ -148,7 +148,7 @@ namespace ShoppingCart.WebSite.Admin
                 var path = Server.MapPath(ConfigurationManager.AppSettings["Foto"]) + user.UserName +
                            Path.GetExtension(fuFoto.FileName);
                 fuFoto.SaveAs(path);
-                cliente.Foto = path;
+                cliente.Foto = user.UserName + Path.GetExtension(fuFoto.FileName);
             }
             try
             {
@@ -187,7 +187,7 @@ namespace ShoppingCart.WebSite.Admin
                 var path = Server.MapPath(ConfigurationManager.AppSettings["Foto"]) + user.UserName +
                            Path.GetExtension(fuFoto.FileName);
                 fuFoto.SaveAs(path);
-                cliente.Foto = path;
+                cliente.Foto = user.UserName + Path.GetExtension(fuFoto.FileName);
             }
             cliente.Distrito.IdDistrito = Convert.ToInt32(ddlDistrito.SelectedValue);
             cliente.Nombre = txtNombres.Text.Trim();

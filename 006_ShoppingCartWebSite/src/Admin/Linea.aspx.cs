@@ -101,8 +101,7 @@ namespace ShoppingCart.WebSite.Admin
                     || extensionImagen == ".png"
                     )
                 {
-                    // At this point the id is not yet known, so the stored path keeps the literal
-                    // "{0}"; the file itself is saved under the real id below.
+                    // At this point the id is not yet known: "{0}" is filled in with it below.
                     item.Imagen = folderImagenLF + "Linea{0}" + extensionImagen;
                 }
             }
@@ -115,6 +114,9 @@ namespace ShoppingCart.WebSite.Admin
                 // the file becomes "Linea7.png" in the mapped folder.
                 if (fupImagen.HasFile && !string.IsNullOrEmpty(item.Imagen))
                 {
+                    item.IdLinea = idLinea;
+                    item.Imagen = string.Format(item.Imagen, idLinea);
+                    Singleton<LineaManager>.Instancia.Modificar(item);
                     var rutaImagen = Request.MapPath(folderImagenLF) + "Linea" + idLinea + extensionImagen;
                     fupImagen.SaveAs(rutaImagen);
                 }

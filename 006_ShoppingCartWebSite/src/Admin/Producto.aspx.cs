@@ -98,8 +98,8 @@ namespace ShoppingCart.WebSite.Admin
                 // product is saved without an image.
                 if (extension == ".jpg" || extension == ".gif" || extension == ".bmp" || extension == ".png")
                 {
-                    // On insert, Icono holds only the extension and Imagen only the folder,
-                    // because the id used in the file names is not known until Agregar returns.
+                    // The id used in the file names is not known until Agregar returns; the full
+                    // paths are stored then.
                     producto.Icono = extension;
                     producto.Imagen = root;
                     imagenValida = true;
@@ -115,6 +115,10 @@ namespace ShoppingCart.WebSite.Admin
                     // Imagen7.png under the configured folder.
                     var icono = Request.MapPath(root) + "Icono" + id + extension;
                     var imagen = Request.MapPath(root) + "Imagen" + id + extension;
+                    producto.IdProducto = id;
+                    producto.Icono = root + "Icono" + id + extension;
+                    producto.Imagen = root + "Imagen" + id + extension;
+                    Singleton<ProductoManager>.Instancia.Modificar(producto);
 
                     var httpPostedFile = fupImagen.PostedFile;
                     // The icon is written by SaveImage from the posted stream, and the full-size
@@ -149,7 +153,7 @@ namespace ShoppingCart.WebSite.Admin
                 var extension = Path.GetExtension(fupImagen.PostedFile.FileName).ToLower();
                 if (extension == ".jpg" || extension == ".gif" || extension == ".bmp" || extension == ".png")
                 {
-                    // On edit, Icono and Imagen hold full relative paths, unlike on insert.
+                    // On edit, Icono and Imagen hold full relative paths, as on insert.
                     producto.Icono = root + "Icono" + idProducto + extension;
                     producto.Imagen = root + "Imagen" + idProducto + extension;
                     imagenValida = true;
