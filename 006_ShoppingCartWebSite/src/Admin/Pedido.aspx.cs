@@ -231,6 +231,7 @@ namespace ShoppingCart.WebSite.Admin
             {
                 case "I":
                     litAccion.Text = "INGRESAR";
+                    this.EnlazarDetalle();
                     break;
 
                 case "M":
@@ -339,6 +340,7 @@ namespace ShoppingCart.WebSite.Admin
                 DetallePedido producto = new DetallePedido()
                 {
                     IdProducto = idProducto,
+                    Producto = Singleton<ProductoManager>.Instancia.Obtener(idProducto),
                     Cantidad = Convert.ToInt32(((TextBox)item.FindControl("txtCantidad")).Text),
                     Precio = Convert.ToDecimal(((TextBox)item.FindControl("txtPrecio")).Text),
                     Descuento = Convert.ToDecimal(((TextBox)item.FindControl("txtDescuento")).Text)
@@ -390,6 +392,7 @@ namespace ShoppingCart.WebSite.Admin
 
             this.ddlCliente.SelectedValue = pedido.Cliente.IdCliente.ToString();
             this.ddlDepartamento.SelectedValue = pedido.Departamento.IdDepartamento.ToString();
+            this.CargarProvincias(pedido.Departamento.IdDepartamento);
             this.txtFecha.Text = pedido.Fecha.ToString("dd/MM/yyyy");
             this.ddlDocumento.SelectedValue = pedido.NombreDocumento;
             this.txtNroOperacion.Text = pedido.NroOperacion;
