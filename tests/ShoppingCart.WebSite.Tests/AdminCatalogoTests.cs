@@ -18,13 +18,6 @@ namespace ShoppingCart.WebSite.Tests
     {
         private static readonly string Marca = DateTime.Now.Ticks.ToString().Substring(7);
 
-        private static Navegador Administrador()
-        {
-            var navegador = new Navegador();
-            navegador.Ingresar("admin", "admin123");
-            return navegador;
-        }
-
         private static byte[] Png(int ancho, int alto)
         {
             using (var imagen = new Bitmap(ancho, alto))
@@ -71,11 +64,6 @@ namespace ShoppingCart.WebSite.Tests
             return Navegador.Consultar(sql, valores);
         }
 
-        private static int Entero(string sql, params object[] valores)
-        {
-            return Convert.ToInt32(Valor(sql, valores));
-        }
-
         private static Tuple<string, string, byte[]> Archivo(string campo, string nombre, byte[] datos)
         {
             return Tuple.Create(campo, nombre, datos);
@@ -84,7 +72,7 @@ namespace ShoppingCart.WebSite.Tests
         [Fact]
         public void LineaSeAgregaConImagenSeModificaYSeElimina()
         {
-            var navegador = Administrador();
+            var navegador = Navegador.Administrador();
             var nombre = "Linea " + Marca;
             navegador.Abrir("Admin/Linea.aspx?Accion=I");
             Assert.Contains("Línea: INGRESAR", navegador.Html);
@@ -92,7 +80,7 @@ namespace ShoppingCart.WebSite.Tests
                 Archivo("fupImagen", "linea.png", Png(30, 20)));
             Assert.Contains("Registro grabado satisfactoriamente", navegador.Html);
 
-            var id = Entero("SELECT IdLinea FROM Linea WHERE Nombre = @p0", nombre);
+            var id = Navegador.Entero("SELECT IdLinea FROM Linea WHERE Nombre = @p0", nombre);
             Assert.Equal("~/Images/Lineas/Linea" + id + ".png", Valor("SELECT Imagen FROM Linea WHERE IdLinea = @p0", id));
             Assert.Equal(new Size(30, 20), Descargar("Images/Lineas/Linea" + id + ".png"));
 
@@ -112,25 +100,25 @@ namespace ShoppingCart.WebSite.Tests
             Pulsar(navegador, nombre + " bis", "btnEliminar");
             Assert.Contains("Linea fue eliminado satisfactoriamente.", navegador.Html);
             Assert.DoesNotContain(nombre, navegador.Html);
-            Assert.Equal(0, Entero("SELECT COUNT(*) FROM Linea WHERE IdLinea = @p0", id));
+            Assert.Equal(0, Navegador.Entero("SELECT COUNT(*) FROM Linea WHERE IdLinea = @p0", id));
         }
 
         [Fact]
         public void ProductoSeAgregaConImagenEIconoALaMitadSeModificaYSeElimina()
         {
-            var navegador = Administrador();
+            var navegador = Navegador.Administrador();
             var nombre = "Producto " + Marca;
             navegador.Abrir("Admin/Producto.aspx?Accion=I");
             navegador.Enviar(new Dictionary<string, string> { { "txtNombre", nombre }, { "txtDescripcion", "Grano entero" }, { "ddlIdLinea", "1" } },
                 "btnGuardar", null, "", Archivo("fupImagen", "foto.PNG", Png(40, 30)));
             Assert.Contains("Registro grabado satisfactoriamente", navegador.Html);
 
-            var id = Entero("SELECT IdProducto FROM Producto WHERE Nombre = @p0", nombre);
+            var id = Navegador.Entero("SELECT IdProducto FROM Producto WHERE Nombre = @p0", nombre);
             var icono = "~/Images/Productos/Icono" + id + ".png";
             var imagen = "~/Images/Productos/Imagen" + id + ".png";
             Assert.Equal(icono, Valor("SELECT Icono FROM Producto WHERE IdProducto = @p0", id));
             Assert.Equal(imagen, Valor("SELECT Imagen FROM Producto WHERE IdProducto = @p0", id));
-            Assert.Equal(1, Entero("SELECT Estado FROM Producto WHERE IdProducto = @p0", id));
+            Assert.Equal(1, Navegador.Entero("SELECT Estado FROM Producto WHERE IdProducto = @p0", id));
             Assert.Equal(new Size(20, 15), Descargar(icono));
             Assert.Equal(new Size(40, 30), Descargar(imagen));
 
@@ -143,7 +131,7 @@ namespace ShoppingCart.WebSite.Tests
                 Archivo("fupImagen", "otra.png", Png(60, 40)));
             Assert.Contains("Registro grabado satisfactoriamente", navegador.Html);
             Assert.Equal(nombre + " bis", Valor("SELECT Nombre FROM Producto WHERE IdProducto = @p0", id));
-            Assert.Equal(0, Entero("SELECT Estado FROM Producto WHERE IdProducto = @p0", id));
+            Assert.Equal(0, Navegador.Entero("SELECT Estado FROM Producto WHERE IdProducto = @p0", id));
             Assert.Equal("Grano entero", Valor("SELECT Descripcion FROM Producto WHERE IdProducto = @p0", id));
             Assert.Equal(new Size(30, 20), Descargar(icono));
 
@@ -153,13 +141,13 @@ namespace ShoppingCart.WebSite.Tests
             Assert.DoesNotContain(nombre, navegador.Html);
             navegador.Abrir("Admin/Precios.aspx");
             Assert.DoesNotContain(nombre, navegador.Html);
-            Assert.Equal(1, Entero("SELECT Eliminado FROM Producto WHERE IdProducto = @p0", id));
+            Assert.Equal(1, Navegador.Entero("SELECT Eliminado FROM Producto WHERE IdProducto = @p0", id));
         }
 
         [Fact]
         public void ProductoConOtraExtensionSeGuardaSinImagen()
         {
-            var navegador = Administrador();
+            var navegador = Navegador.Administrador();
             var nombre = "Producto txt " + Marca;
             navegador.Abrir("Admin/Producto.aspx?Accion=I");
             navegador.Enviar(new Dictionary<string, string> { { "txtNombre", nombre }, { "ddlIdLinea", "1" } }, "btnGuardar", null, "",
@@ -172,18 +160,18 @@ namespace ShoppingCart.WebSite.Tests
         [Fact]
         public void PreciosYStockSeGuardanEnCadaDepartamentoYElPrecioGeneralVaATodos()
         {
-            var navegador = Administrador();
+            var navegador = Navegador.Administrador();
             var nombre = "Producto precios " + Marca;
             navegador.Abrir("Admin/Producto.aspx?Accion=I");
             navegador.Enviar(new Dictionary<string, string> { { "txtNombre", nombre }, { "ddlIdLinea", "1" } }, "btnGuardar");
-            var id = Entero("SELECT IdProducto FROM Producto WHERE Nombre = @p0", nombre);
+            var id = Navegador.Entero("SELECT IdProducto FROM Producto WHERE Nombre = @p0", nombre);
 
             navegador.Abrir("Admin/Precios.aspx");
             navegador.Enviar(new Dictionary<string, string> { { "ddlProductos", id.ToString() } }, null, "ddlProductos");
             Assert.Equal(id.ToString("000000"), navegador.Texto("upnActualizar").Split(new[] { "Código:" }, StringSplitOptions.None)[1].Trim().Substring(0, 6));
             Assert.Contains(nombre, navegador.Html);
             var filas = navegador.Documento.DocumentNode.SelectNodes("//table[contains(@id,'gvPrecios')]//tr[td]").ToList();
-            Assert.Equal(Entero("SELECT COUNT(*) FROM Departamento"), filas.Count);
+            Assert.Equal(Navegador.Entero("SELECT COUNT(*) FROM Departamento"), filas.Count);
 
             var campos = new Dictionary<string, string>();
             var esperado = new Dictionary<int, Tuple<int, decimal, bool>>();
@@ -199,7 +187,7 @@ namespace ShoppingCart.WebSite.Tests
             Assert.Contains("los precios se guardaron satisfactoriamente", navegador.Html);
             foreach (var item in esperado)
             {
-                Assert.Equal(item.Value.Item1, Entero("SELECT Stock FROM ProductoDepartamento WHERE IdProducto = @p0 AND IdDepartamento = @p1", id, item.Key));
+                Assert.Equal(item.Value.Item1, Navegador.Entero("SELECT Stock FROM ProductoDepartamento WHERE IdProducto = @p0 AND IdDepartamento = @p1", id, item.Key));
                 Assert.Equal(item.Value.Item2, Convert.ToDecimal(Valor("SELECT Precio FROM ProductoDepartamento WHERE IdProducto = @p0 AND IdDepartamento = @p1", id, item.Key)));
                 Assert.Equal(item.Value.Item3, Convert.ToBoolean(Valor("SELECT Estado FROM ProductoDepartamento WHERE IdProducto = @p0 AND IdDepartamento = @p1", id, item.Key)));
             }
@@ -215,8 +203,8 @@ namespace ShoppingCart.WebSite.Tests
             foreach (var fila in navegador.Documento.DocumentNode.SelectNodes("//table[contains(@id,'gvPrecios')]//tr[td]"))
                 Assert.Equal("33.90", Control(fila, "txtPrecio").GetAttributeValue("value", ""));
             navegador.Enviar(null, "btnGuardar");
-            Assert.Equal(filas.Count, Entero("SELECT COUNT(*) FROM ProductoDepartamento WHERE IdProducto = @p0 AND Precio = 33.90", id));
-            Assert.Equal(esperado.Values.Sum(v => v.Item1), Entero("SELECT SUM(Stock) FROM ProductoDepartamento WHERE IdProducto = @p0", id));
+            Assert.Equal(filas.Count, Navegador.Entero("SELECT COUNT(*) FROM ProductoDepartamento WHERE IdProducto = @p0 AND Precio = 33.90", id));
+            Assert.Equal(esperado.Values.Sum(v => v.Item1), Navegador.Entero("SELECT SUM(Stock) FROM ProductoDepartamento WHERE IdProducto = @p0", id));
             // Out of the shop again, for the other tests that browse it.
             Valor("UPDATE Producto SET Eliminado = 1 WHERE IdProducto = @p0", id);
         }
@@ -224,7 +212,7 @@ namespace ShoppingCart.WebSite.Tests
         [Fact]
         public void PrecioNoNumericoNoSeGuarda()
         {
-            var navegador = Administrador();
+            var navegador = Navegador.Administrador();
             navegador.Abrir("Admin/Precios.aspx");
             var fila = navegador.Documento.DocumentNode.SelectNodes("//table[contains(@id,'gvPrecios')]//tr[td]")[0];
             var id = int.Parse(navegador.Buscar("ddlProductos").SelectSingleNode(".//option").GetAttributeValue("value", ""));
@@ -238,7 +226,7 @@ namespace ShoppingCart.WebSite.Tests
         [Fact]
         public void BancoSeAgregaConDosCuentasRechazaUnNumeroRepetidoYSeModifica()
         {
-            var navegador = Administrador();
+            var navegador = Navegador.Administrador();
             var nombre = "Banco " + Marca;
             string n1 = "111-" + Marca, n2 = "222-" + Marca, n3 = "333-" + Marca;
             navegador.Abrir("Admin/Banco.aspx?Accion=I");
@@ -263,10 +251,10 @@ namespace ShoppingCart.WebSite.Tests
 
             navegador.Enviar(null, "btnGuardar");
             Assert.Contains("Registro grabado satisfactoriamente", navegador.Html);
-            var id = Entero("SELECT IdBanco FROM Banco WHERE Nombre = @p0", nombre);
-            Assert.Equal(2, Entero("SELECT COUNT(*) FROM Cuenta WHERE IdBanco = @p0", id));
-            Assert.Equal(1, Entero("SELECT Tipo FROM Cuenta WHERE IdBanco = @p0 AND Numero = @p1", id, n1));
-            Assert.Equal(0, Entero("SELECT Tipo FROM Cuenta WHERE IdBanco = @p0 AND Numero = @p1", id, n2));
+            var id = Navegador.Entero("SELECT IdBanco FROM Banco WHERE Nombre = @p0", nombre);
+            Assert.Equal(2, Navegador.Entero("SELECT COUNT(*) FROM Cuenta WHERE IdBanco = @p0", id));
+            Assert.Equal(1, Navegador.Entero("SELECT Tipo FROM Cuenta WHERE IdBanco = @p0 AND Numero = @p1", id, n1));
+            Assert.Equal(0, Navegador.Entero("SELECT Tipo FROM Cuenta WHERE IdBanco = @p0 AND Numero = @p1", id, n2));
 
             navegador.Abrir("Admin/Bancos.aspx");
             Pulsar(navegador, nombre, "btnEditar");
@@ -284,24 +272,24 @@ namespace ShoppingCart.WebSite.Tests
             navegador.Enviar(new Dictionary<string, string> { { "txtDescripcion", "Modificado" } }, "btnGuardar");
             Assert.Contains("Registro grabado satisfactoriamente", navegador.Html);
             Assert.Equal("Modificado", Valor("SELECT Descripcion FROM Banco WHERE IdBanco = @p0", id));
-            Assert.Equal(1, Entero("SELECT COUNT(*) FROM Cuenta WHERE IdBanco = @p0", id));
-            Assert.Equal(2, Entero("SELECT Tipo FROM Cuenta WHERE IdBanco = @p0 AND Numero = @p1", id, n3));
+            Assert.Equal(1, Navegador.Entero("SELECT COUNT(*) FROM Cuenta WHERE IdBanco = @p0", id));
+            Assert.Equal(2, Navegador.Entero("SELECT Tipo FROM Cuenta WHERE IdBanco = @p0 AND Numero = @p1", id, n3));
 
             navegador.Abrir("Admin/Bancos.aspx");
             Pulsar(navegador, nombre, "btnEliminar");
             Assert.Contains("Banco fue eliminado satisfactoriamente.", navegador.Html);
-            Assert.Equal(0, Entero("SELECT COUNT(*) FROM Cuenta WHERE IdBanco = @p0", id));
+            Assert.Equal(0, Navegador.Entero("SELECT COUNT(*) FROM Cuenta WHERE IdBanco = @p0", id));
         }
 
         [Fact]
         public void ClienteSeAgregaConCuentaDniYFotoSeModificaYSeElimina()
         {
-            var navegador = Administrador();
+            var navegador = Navegador.Administrador();
             var dni = (DateTime.Now.Ticks % 100000000).ToString("D8");
             navegador.Abrir("Admin/Cliente.aspx?Accion=I");
             navegador.Enviar(new Dictionary<string, string> { { "ddlDepartamento", "15" } }, null, "ddlDepartamento");
             var distrito = navegador.Buscar("ddlDistrito").SelectSingleNode(".//option").GetAttributeValue("value", "");
-            Assert.Equal(15, Entero("SELECT p.IdDepartamento FROM Distrito d JOIN Provincia p ON p.IdProvincia = d.IdProvincia WHERE d.IdDistrito = @p0", distrito));
+            Assert.Equal(15, Navegador.Entero("SELECT p.IdDepartamento FROM Distrito d JOIN Provincia p ON p.IdProvincia = d.IdProvincia WHERE d.IdDistrito = @p0", distrito));
             navegador.Enviar(new Dictionary<string, string>
             {
                 { "txtNumeroDocumento", dni }, { "txtNombres", "Rosa" }, { "txtApellidos", "Quispe " + Marca }, { "txtEmail", "rosa" + dni + "@correo.pe" },
@@ -310,10 +298,10 @@ namespace ShoppingCart.WebSite.Tests
             }, "btnGuardar", null, "", Archivo("fuFoto", "yo.png", Png(10, 10)));
             Assert.Contains("Registro grabado satisfactoriamente", navegador.Html);
 
-            var id = Entero("SELECT IdCliente FROM Cliente WHERE Dni = @p0", dni);
+            var id = Navegador.Entero("SELECT IdCliente FROM Cliente WHERE Dni = @p0", dni);
             Assert.Equal("F", Valor("SELECT Sexo FROM Cliente WHERE IdCliente = @p0", id));
             Assert.Equal(new DateTime(1990, 3, 15), Convert.ToDateTime(Valor("SELECT FechaNacimiento FROM Cliente WHERE IdCliente = @p0", id)));
-            Assert.Equal(int.Parse(distrito), Entero("SELECT IdDistrito FROM Cliente WHERE IdCliente = @p0", id));
+            Assert.Equal(int.Parse(distrito), Navegador.Entero("SELECT IdDistrito FROM Cliente WHERE IdCliente = @p0", id));
             Assert.Equal(dni + ".png", Valor("SELECT Foto FROM Cliente WHERE IdCliente = @p0", id));
             Assert.Equal(new Size(10, 10), Descargar("Images/Fotos/" + dni + ".png"));
             Assert.Equal(dni, Valor("SELECT Password FROM Usuarios WHERE UserName = @p0", dni));

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using HtmlAgilityPack;
 using Xunit;
 
@@ -15,18 +14,6 @@ namespace ShoppingCart.WebSite.Tests
     {
         private static readonly string Marca = DateTime.Now.Ticks.ToString().Substring(8);
         private static int clientes;
-
-        private static Navegador Administrador()
-        {
-            var navegador = new Navegador();
-            navegador.Ingresar("admin", "admin123");
-            return navegador;
-        }
-
-        private static int Entero(string sql, params object[] valores)
-        {
-            return Convert.ToInt32(Navegador.Consultar(sql, valores));
-        }
 
         private static Dictionary<string, string> Campos(params string[] pares)
         {
@@ -60,13 +47,11 @@ namespace ShoppingCart.WebSite.Tests
         }
 
         /// <summary>
-        /// Follows a link of a row that posts back (__doPostBack(target, argument)) as a browser does.
+        /// Follows the link of a row with the given text.
         /// </summary>
         private static void Enlace(Navegador navegador, HtmlNode fila, string texto)
         {
-            var enlace = fila.SelectSingleNode(".//a[normalize-space(.)='" + texto + "']");
-            var partes = Regex.Match(HtmlEntity.DeEntitize(enlace.GetAttributeValue("href", "")), @"__doPostBack\('([^']*)','([^']*)'\)");
-            navegador.Enviar(null, null, partes.Groups[1].Value, partes.Groups[2].Value);
+            navegador.Seguir(fila.SelectSingleNode(".//a[normalize-space(.)='" + texto + "']"));
         }
 
         private static void Boton(Navegador navegador, HtmlNode fila, string id, Dictionary<string, string> campos = null)
@@ -81,13 +66,13 @@ namespace ShoppingCart.WebSite.Tests
 
         private static int NuevoCliente()
         {
-            return Entero("INSERT INTO Cliente (UserID, Dni, Nombre, Apellidos, Email) VALUES (UUID(), @p0, @p1, 'Pedidos', 'pedidos@test.localhost'); SELECT LAST_INSERT_ID();",
+            return Navegador.Entero("INSERT INTO Cliente (UserID, Dni, Nombre, Apellidos, Email) VALUES (UUID(), @p0, @p1, 'Pedidos', 'pedidos@test.localhost'); SELECT LAST_INSERT_ID();",
                 "9" + Marca + ++clientes, "Cliente " + Marca);
         }
 
         private static int NuevoPedido(int idCliente, int idDepartamento, int estado)
         {
-            return Entero("INSERT INTO Pedido (IdCliente, IdDepartamento, Documento, Fecha, IdCuenta, NroOperacion, FechaOperacion, Estado) " +
+            return Navegador.Entero("INSERT INTO Pedido (IdCliente, IdDepartamento, Documento, Fecha, IdCuenta, NroOperacion, FechaOperacion, Estado) " +
                 "VALUES (@p0, @p1, 0, NOW(), 1, @p2, NOW(), @p3); " +
                 "INSERT INTO DetallePedido (IdPedido, IdProducto, Cantidad, Precio, Descuento) VALUES (LAST_INSERT_ID(), 1, 1, 18.50, 0); SELECT LAST_INSERT_ID();",
                 idCliente, idDepartamento, "S" + Marca, estado);
@@ -122,7 +107,7 @@ namespace ShoppingCart.WebSite.Tests
                 var buscado = NuevoPedido(idCliente, 15, 1).ToString();
                 var otroDepartamento = NuevoPedido(idCliente, 8, 1).ToString();
                 var otroEstado = NuevoPedido(idCliente, 15, 0).ToString();
-                var navegador = Administrador();
+                var navegador = Navegador.Administrador();
                 navegador.Abrir("Admin/Pedidos.aspx");
 
                 Assert.Equal(new[] { buscado }, Buscar(navegador, 15, idCliente, "Valido"));
@@ -136,15 +121,15 @@ namespace ShoppingCart.WebSite.Tests
                 Buscar(navegador, 15, idCliente, "Valido");
                 navegador.Enviar(Campos(Nombre(navegador, "ddlEstadoPedido"), "2"), null, Nombre(navegador, "ddlEstadoPedido"));
                 Assert.Contains("El Estado del Pedido fue Modificado.", navegador.Html);
-                Assert.Equal(2, Entero("SELECT Estado FROM Pedido WHERE IdPedido = @p0", buscado));
+                Assert.Equal(2, Navegador.Entero("SELECT Estado FROM Pedido WHERE IdPedido = @p0", buscado));
                 Assert.Equal("admin", Navegador.Consultar("SELECT Autorizador FROM Pedido WHERE IdPedido = @p0", buscado));
                 Assert.DoesNotContain(buscado, Buscar(navegador, 15, idCliente, "Valido"));
 
                 Assert.Equal(new[] { buscado }, Buscar(navegador, 15, idCliente, "Procesando"));
                 Enlace(navegador, Fila(navegador, buscado), "Eliminar");
                 Assert.Contains("Pedido fue eliminado satisfactoriamente.", navegador.Html);
-                Assert.Equal(0, Entero("SELECT COUNT(*) FROM Pedido WHERE IdPedido = @p0", buscado));
-                Assert.Equal(0, Entero("SELECT COUNT(*) FROM DetallePedido WHERE IdPedido = @p0", buscado));
+                Assert.Equal(0, Navegador.Entero("SELECT COUNT(*) FROM Pedido WHERE IdPedido = @p0", buscado));
+                Assert.Equal(0, Navegador.Entero("SELECT COUNT(*) FROM DetallePedido WHERE IdPedido = @p0", buscado));
             }
             finally
             {
@@ -159,7 +144,7 @@ namespace ShoppingCart.WebSite.Tests
             try
             {
                 var operacion = "OP" + Marca;
-                var navegador = Administrador();
+                var navegador = Navegador.Administrador();
                 navegador.Abrir("Admin/Pedido.aspx?Accion=I");
                 Assert.Contains("INGRESAR PEDIDO", navegador.Html);
                 // An order with no lines yet: Mono's ListView shows its empty template, whose button shows the insert row.
@@ -183,16 +168,16 @@ namespace ShoppingCart.WebSite.Tests
                     "txtReferencia", "Frente al parque", "txtFechaEnvio", "12/12/2026"), "btnGuardar");
                 Assert.Contains("Registro grabado satisfactoriamente", navegador.Html);
 
-                var id = Entero("SELECT IdPedido FROM Pedido WHERE NroOperacion = @p0", operacion);
-                Assert.Equal(idCliente, Entero("SELECT IdCliente FROM Pedido WHERE IdPedido = @p0", id));
-                Assert.Equal(15, Entero("SELECT IdDepartamento FROM Pedido WHERE IdPedido = @p0", id));
+                var id = Navegador.Entero("SELECT IdPedido FROM Pedido WHERE NroOperacion = @p0", operacion);
+                Assert.Equal(idCliente, Navegador.Entero("SELECT IdCliente FROM Pedido WHERE IdPedido = @p0", id));
+                Assert.Equal(15, Navegador.Entero("SELECT IdDepartamento FROM Pedido WHERE IdPedido = @p0", id));
                 Assert.Equal("admin", Navegador.Consultar("SELECT Autorizador FROM Pedido WHERE IdPedido = @p0", id));
                 Assert.Equal(new DateTime(2026, 12, 10), Navegador.Consultar("SELECT Fecha FROM Pedido WHERE IdPedido = @p0", id));
-                Assert.Equal(2, Entero("SELECT COUNT(*) FROM DetallePedido WHERE IdPedido = @p0", id));
+                Assert.Equal(2, Navegador.Entero("SELECT COUNT(*) FROM DetallePedido WHERE IdPedido = @p0", id));
                 Assert.Equal(133m, Navegador.Consultar("SELECT SUM(Cantidad * Precio) FROM DetallePedido WHERE IdPedido = @p0", id));
-                Assert.Equal(150122, Entero("SELECT IdDistrito FROM Envio WHERE IdPedido = @p0", id));
+                Assert.Equal(150122, Navegador.Entero("SELECT IdDistrito FROM Envio WHERE IdPedido = @p0", id));
                 Assert.Equal(Navegador.Consultar("SELECT Flete FROM Distrito WHERE IdDistrito = 150122"), Navegador.Consultar("SELECT CostoDistrito FROM Envio WHERE IdPedido = @p0", id));
-                Assert.Equal(1, Entero("SELECT CostoTotal = CostoDistrito + CostoAdicional FROM Envio WHERE IdPedido = @p0", id));
+                Assert.Equal(1, Navegador.Entero("SELECT CostoTotal = CostoDistrito + CostoAdicional FROM Envio WHERE IdPedido = @p0", id));
                 Assert.Equal("Av. Larco 345", Navegador.Consultar("SELECT Direccion FROM Envio WHERE IdPedido = @p0", id));
 
                 // Modifying: the shipment of an order outside the first department shows its own provinces.
@@ -206,10 +191,10 @@ namespace ShoppingCart.WebSite.Tests
                 navegador.Enviar(Campos("chkEnviar", null), null, "chkEnviar");
                 navegador.Enviar(Campos("txtNroOperacion", operacion + "M", "ddlEstado", "Valido", "txtDescripcion", "Sin envío"), "btnGuardar");
                 Assert.Contains("Registro grabado satisfactoriamente", navegador.Html);
-                Assert.Equal(1, Entero("SELECT COUNT(*) FROM Pedido WHERE IdPedido = @p0 AND NroOperacion = @p1 AND Estado = 1", id, operacion + "M"));
-                Assert.Equal(5, Entero("SELECT Cantidad FROM DetallePedido WHERE IdPedido = @p0 AND IdProducto = 2", id));
-                Assert.Equal(2, Entero("SELECT COUNT(*) FROM DetallePedido WHERE IdPedido = @p0", id));
-                Assert.Equal(0, Entero("SELECT COUNT(*) FROM Envio WHERE IdPedido = @p0", id));
+                Assert.Equal(1, Navegador.Entero("SELECT COUNT(*) FROM Pedido WHERE IdPedido = @p0 AND NroOperacion = @p1 AND Estado = 1", id, operacion + "M"));
+                Assert.Equal(5, Navegador.Entero("SELECT Cantidad FROM DetallePedido WHERE IdPedido = @p0 AND IdProducto = 2", id));
+                Assert.Equal(2, Navegador.Entero("SELECT COUNT(*) FROM DetallePedido WHERE IdPedido = @p0", id));
+                Assert.Equal(0, Navegador.Entero("SELECT COUNT(*) FROM Envio WHERE IdPedido = @p0", id));
 
                 navegador.Abrir("Admin/Pedidos.aspx");
                 Assert.Equal(new[] { id.ToString() }, Buscar(navegador, 15, idCliente, "Valido"));
@@ -218,7 +203,7 @@ namespace ShoppingCart.WebSite.Tests
                 navegador.Abrir("Admin/Pedidos.aspx");
                 Buscar(navegador, 15, idCliente, "Valido");
                 Enlace(navegador, Fila(navegador, id.ToString()), "Eliminar");
-                Assert.Equal(0, Entero("SELECT COUNT(*) FROM Pedido WHERE IdPedido = @p0", id));
+                Assert.Equal(0, Navegador.Entero("SELECT COUNT(*) FROM Pedido WHERE IdPedido = @p0", id));
             }
             finally
             {
@@ -233,7 +218,7 @@ namespace ShoppingCart.WebSite.Tests
             var vecino = Navegador.Consultar("SELECT Flete FROM Distrito WHERE IdDistrito = 150131");
             try
             {
-                var navegador = Administrador();
+                var navegador = Navegador.Administrador();
                 navegador.Abrir("Admin/Fletes.aspx");
                 navegador.Enviar(Campos("ddlDepartamento", "15"), null, "ddlDepartamento");
                 navegador.Enviar(Campos("ddlProvincia", "1501"), null, "ddlProvincia");
@@ -253,7 +238,7 @@ namespace ShoppingCart.WebSite.Tests
         public void RangoDeCantidadSeAgregaCambiaYQuitaDeParametros()
         {
             var id = "T" + Marca;
-            var navegador = Administrador();
+            var navegador = Navegador.Administrador();
             navegador.Abrir("Admin/Fletes.aspx");
             navegador.Enviar(Campos(Nombre(navegador, "IdParametroTextBox"), id, Nombre(navegador, "CantidadMinimaTextBox"), "5000000",
                 Nombre(navegador, "CantidadMaximaTextBox"), "5000001", Nombre(navegador, "CostoAdicionalTextBox"), "7.25"), Campo(navegador, "btnAgregar").Id);
@@ -281,18 +266,18 @@ namespace ShoppingCart.WebSite.Tests
         {
             try
             {
-                var navegador = Administrador();
+                var navegador = Navegador.Administrador();
                 navegador.Abrir("Admin/Ubigeo.aspx");
                 Enlace(navegador, Fila(navegador, "15"), "Ver provincias");
                 Assert.NotNull(Fila(navegador, "1501"));
                 var casilla = Fila(navegador, "1505").SelectSingleNode(".//input[@type='checkbox']").GetAttributeValue("name", "");
                 navegador.Enviar(Campos(casilla, null), "btnGuardarProvincias");
                 Assert.Contains("Estado de provincias actualizados satisfactoriamente.", navegador.Html);
-                Assert.Equal(0, Entero("SELECT Estado FROM Provincia WHERE IdProvincia = 1505"));
-                Assert.Equal(1, Entero("SELECT Estado FROM Provincia WHERE IdProvincia = 1501"));
+                Assert.Equal(0, Navegador.Entero("SELECT Estado FROM Provincia WHERE IdProvincia = 1505"));
+                Assert.Equal(1, Navegador.Entero("SELECT Estado FROM Provincia WHERE IdProvincia = 1501"));
 
                 navegador.Enviar(Campos(casilla, "on"), "btnGuardarProvincias");
-                Assert.Equal(1, Entero("SELECT Estado FROM Provincia WHERE IdProvincia = 1505"));
+                Assert.Equal(1, Navegador.Entero("SELECT Estado FROM Provincia WHERE IdProvincia = 1505"));
             }
             finally
             {
@@ -304,22 +289,22 @@ namespace ShoppingCart.WebSite.Tests
         public void AdministradorSeAgregaNoSeRepiteCambiaContraseniaYSeElimina()
         {
             var usuario = "adm" + Marca;
-            var navegador = Administrador();
+            var navegador = Navegador.Administrador();
             navegador.Abrir("Admin/Administradores.aspx");
             navegador.Enviar(Campos(Nombre(navegador, "txtUsername"), usuario, Nombre(navegador, "txtPassword"), "clave123",
                 Nombre(navegador, "txtEmail"), usuario + "@test.localhost"), Campo(navegador, "btnAgregar").Id);
             Assert.NotNull(Fila(navegador, usuario));
-            Assert.Equal(1, Entero("SELECT COUNT(*) FROM UsuariosRoles WHERE UserName = @p0 AND RoleName = 'Administrador'", usuario));
+            Assert.Equal(1, Navegador.Entero("SELECT COUNT(*) FROM UsuariosRoles WHERE UserName = @p0 AND RoleName = 'Administrador'", usuario));
 
             navegador.Enviar(Campos(Nombre(navegador, "txtUsername"), usuario, Nombre(navegador, "txtPassword"), "otra1234",
                 Nombre(navegador, "txtEmail"), "otro@test.localhost"), Campo(navegador, "btnAgregar").Id);
             Assert.Contains("El nombre del usuario existe.", navegador.Html);
-            Assert.Equal(1, Entero("SELECT COUNT(*) FROM Usuarios WHERE UserName = @p0 AND Password = 'clave123'", usuario));
+            Assert.Equal(1, Navegador.Entero("SELECT COUNT(*) FROM Usuarios WHERE UserName = @p0 AND Password = 'clave123'", usuario));
 
             // An empty password keeps the current one; only the e-mail changes.
             Boton(navegador, Fila(navegador, usuario), "btnEditar");
             navegador.Enviar(Campos(Nombre(navegador, "txtEmail"), "nuevo" + usuario + "@test.localhost"), Campo(navegador, "btnActualizar").Id);
-            Assert.Equal(1, Entero("SELECT COUNT(*) FROM Usuarios WHERE UserName = @p0 AND Password = 'clave123' AND Email = @p1", usuario, "nuevo" + usuario + "@test.localhost"));
+            Assert.Equal(1, Navegador.Entero("SELECT COUNT(*) FROM Usuarios WHERE UserName = @p0 AND Password = 'clave123' AND Email = @p1", usuario, "nuevo" + usuario + "@test.localhost"));
 
             Boton(navegador, Fila(navegador, usuario), "btnEditar");
             navegador.Enviar(Campos(Nombre(navegador, "txtPassword"), "cambiada9"), Campo(navegador, "btnActualizar").Id);
@@ -329,8 +314,8 @@ namespace ShoppingCart.WebSite.Tests
 
             Boton(navegador, Fila(navegador, usuario), "btnEliminar");
             Assert.Null(Fila(navegador, usuario));
-            Assert.Equal(0, Entero("SELECT COUNT(*) FROM Usuarios WHERE UserName = @p0", usuario));
-            Assert.Equal(0, Entero("SELECT COUNT(*) FROM UsuariosRoles WHERE UserName = @p0", usuario));
+            Assert.Equal(0, Navegador.Entero("SELECT COUNT(*) FROM Usuarios WHERE UserName = @p0", usuario));
+            Assert.Equal(0, Navegador.Entero("SELECT COUNT(*) FROM UsuariosRoles WHERE UserName = @p0", usuario));
         }
 
         [Fact]

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text.RegularExpressions;
 using HtmlAgilityPack;
 using MySqlConnector;
 
@@ -122,6 +123,31 @@ namespace ShoppingCart.WebSite.Tests
         {
             Abrir("Login.aspx");
             return Enviar(new Dictionary<string, string> { { "logLogin$UserName", usuario }, { "logLogin$Password", contrasenia } }, "logLogin_LoginButton");
+        }
+
+        /// <summary>
+        /// Follows a link that posts back (href "javascript:__doPostBack('target','argument')") as a
+        /// browser does, with the fields given.
+        /// </summary>
+        public string Seguir(HtmlNode enlace, IDictionary<string, string> campos = null)
+        {
+            var partes = Regex.Match(HtmlEntity.DeEntitize(enlace.GetAttributeValue("href", "")), @"__doPostBack\('([^']*)','([^']*)'\)");
+            return Enviar(campos, null, partes.Groups[1].Value, partes.Groups[2].Value);
+        }
+
+        /// <summary>
+        /// A browser signed in as the seeded administrator.
+        /// </summary>
+        public static Navegador Administrador()
+        {
+            var navegador = new Navegador();
+            navegador.Ingresar("admin", "admin123");
+            return navegador;
+        }
+
+        public static int Entero(string sql, params object[] valores)
+        {
+            return Convert.ToInt32(Consultar(sql, valores));
         }
 
         public static object Consultar(string sql, params object[] valores)

@@ -113,7 +113,7 @@ namespace ShoppingCart.WebSite.Tests
             Assert.Contains("Hola <span>" + usuario + "</span>", navegador.Html);
             Assert.Contains("Mis datos", navegador.Html);
 
-            navegador.Enviar(evento: Evento(navegador.Documento.DocumentNode.SelectSingleNode("//a[.='Cerrar sesión']")));
+            navegador.Seguir(navegador.Documento.DocumentNode.SelectSingleNode("//a[.='Cerrar sesión']"));
             Assert.EndsWith("/Default.aspx", navegador.Url);
             Assert.Contains("Iniciar sesión", navegador.Html);
             Assert.DoesNotContain("Hola <span>" + usuario + "</span>", navegador.Html);
@@ -163,9 +163,9 @@ namespace ShoppingCart.WebSite.Tests
 
             navegador.Abrir("Carrito.aspx");
             var fila = Fila(navegador, "gvProductos", 1);
-            navegador.Enviar(new Dictionary<string, string> { { fila.SelectSingleNode(".//input[@type='text']").GetAttributeValue("name", ""), "3" } },
-                evento: Evento(fila.SelectSingleNode(".//a[.='Actualizar']")));
-            navegador.Enviar(evento: Evento(Fila(navegador, "gvProductos", 2).SelectSingleNode(".//a[.='Eliminar']")));
+            navegador.Seguir(fila.SelectSingleNode(".//a[.='Actualizar']"),
+                new Dictionary<string, string> { { fila.SelectSingleNode(".//input[@type='text']").GetAttributeValue("name", ""), "3" } });
+            navegador.Seguir(Fila(navegador, "gvProductos", 2).SelectSingleNode(".//a[.='Eliminar']"));
             Assert.Equal(3 * Precio(1), Monto(navegador.Texto("total")));
             Assert.Equal(Tuple.Create(3, 3 * Precio(1)), MiCarrito(navegador));
 
@@ -299,14 +299,6 @@ namespace ShoppingCart.WebSite.Tests
             var campos = new Dictionary<string, string> { { nombre + ".x", "5" }, { nombre + ".y", "5" } };
             if (campo != null) campos[campo] = valor;
             navegador.Enviar(campos);
-        }
-
-        /// <summary>
-        /// The __doPostBack target of a link.
-        /// </summary>
-        private static string Evento(HtmlAgilityPack.HtmlNode enlace)
-        {
-            return Regex.Match(HtmlAgilityPack.HtmlEntity.DeEntitize(enlace.GetAttributeValue("href", "")), @"__doPostBack\('([^']+)'").Groups[1].Value;
         }
 
         private static Dictionary<string, string> Registro(string usuario, string clave)
