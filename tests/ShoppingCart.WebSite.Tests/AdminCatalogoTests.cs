@@ -290,9 +290,10 @@ namespace ShoppingCart.WebSite.Tests
             navegador.Enviar(new Dictionary<string, string> { { "ddlDepartamento", "15" } }, null, "ddlDepartamento");
             var distrito = navegador.Buscar("ddlDistrito").SelectSingleNode(".//option").GetAttributeValue("value", "");
             Assert.Equal(15, Navegador.Entero("SELECT p.IdDepartamento FROM Distrito d JOIN Provincia p ON p.IdProvincia = d.IdProvincia WHERE d.IdDistrito = @p0", distrito));
+            // Clientes.aspx lists by surname, ten a page: this one sorts before the other tests' customers.
             navegador.Enviar(new Dictionary<string, string>
             {
-                { "txtNumeroDocumento", dni }, { "txtNombres", "Rosa" }, { "txtApellidos", "Quispe " + Marca }, { "txtEmail", "rosa" + dni + "@correo.pe" },
+                { "txtNumeroDocumento", dni }, { "txtNombres", "Rosa" }, { "txtApellidos", "Aguilar " + Marca }, { "txtEmail", "rosa" + dni + "@correo.pe" },
                 { "txtRuc", "10" + dni + "1" }, { "txtRazonSocial", "Rosa EIRL" }, { "txtTelefono", "054-123456" }, { "txtDireccion", "Av. Sol 100" },
                 { "txtCelular", "987654321" }, { "txtFechaNacimiento", "15/03/1990" }, { "rblSexo", "F" }, { "txtOcupacion", "Docente" }
             }, "btnGuardar", null, "", Archivo("fuFoto", "yo.png", Png(10, 10)));
