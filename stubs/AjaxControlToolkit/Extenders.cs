@@ -14,11 +14,6 @@ namespace AjaxControlToolkit
         {
             return (IAttributeAccessor)NamingContainer.FindControl(id);
         }
-
-        protected string ClientId(string id)
-        {
-            return NamingContainer.FindControl(id).ClientID;
-        }
     }
 
     /// <summary>
@@ -66,8 +61,9 @@ namespace AjaxControlToolkit
         protected override void OnPreRender(System.EventArgs e)
         {
             base.OnPreRender(e);
-            var popup = ClientId(PopupControlID);
-            Buscar(PopupControlID).SetAttribute("style", "display:none;position:fixed;top:10%;left:25%;z-index:1000;background:#fff;border:1px solid #999;padding:10px;");
+            var panel = Buscar(PopupControlID);
+            var popup = ((Control)panel).ClientID;
+            panel.SetAttribute("style", "display:none;position:fixed;top:10%;left:25%;z-index:1000;background:#fff;border:1px solid #999;padding:10px;");
             Buscar(TargetControlID).SetAttribute("onclick", "document.getElementById('" + popup + "').style.display='block';return false;");
             if (!string.IsNullOrEmpty(CancelControlID))
                 Buscar(CancelControlID).SetAttribute("onclick", "document.getElementById('" + popup + "').style.display='none';return false;");
