@@ -27,10 +27,12 @@ namespace ShoppingCart.WebSite.Tests
         public void PerfilGuardaDatosDistritoYFotoYLosMuestraDeNuevo()
         {
             var c = NuevoCliente();
+            // As Registrar.aspx's first step leaves a customer: no district yet.
+            Navegador.Consultar("UPDATE Cliente SET IdDistrito = NULL WHERE IdCliente = @p0", c.Id);
             var navegador = Ingresar(c);
             navegador.Abrir("Cliente/Default.aspx");
             Assert.Equal(c.Dni, Valor(navegador, "txtNumeroDocumento"));
-            Assert.Equal(Miraflores.ToString(), Elegido(navegador, "ContentPlaceHolder1_ddlDistrito"));
+            Assert.NotNull(navegador.Buscar("ContentPlaceHolder1_ddlDepartamento").SelectSingleNode(".//option[@value='" + Cusco + "']"));
 
             // The district cascade: another department brings its provinces, then their districts.
             navegador.Enviar(new Dictionary<string, string> { { "ContentPlaceHolder1_ddlDepartamento", Cusco.ToString() } }, evento: "ContentPlaceHolder1_ddlDepartamento");
@@ -52,7 +54,7 @@ namespace ShoppingCart.WebSite.Tests
             Assert.Equal("checked", navegador.Buscar("rblSexo_1").GetAttributeValue("checked", ""));
             Assert.Equal(Cusco.ToString(), Elegido(navegador, "ContentPlaceHolder1_ddlDepartamento"));
             Assert.Equal(Wanchaq.ToString(), Elegido(navegador, "ContentPlaceHolder1_ddlDistrito"));
-            Assert.Equal("F|" + c.Usuario + ".png", Navegador.Consultar("SELECT CONCAT_WS('|', Sexo, Foto) FROM Cliente WHERE IdCliente = @p0", c.Id));
+            Assert.Equal("F|" + c.Usuario + ".png|" + Wanchaq, Navegador.Consultar("SELECT CONCAT_WS('|', Sexo, Foto, IdDistrito) FROM Cliente WHERE IdCliente = @p0", c.Id));
             // The sign-in account takes the new address too (the one password recovery writes to).
             Assert.Equal(correo, Navegador.Consultar("SELECT Email FROM Usuarios WHERE UserName = @p0", c.Usuario));
 

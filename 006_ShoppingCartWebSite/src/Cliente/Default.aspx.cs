@@ -43,7 +43,11 @@ namespace ShoppingCart.WebSite.Cliente
                 cliente.Direccion = txtDireccion.Text.Trim();
                 cliente.Dni = txtNumeroDocumento.Text.Trim();
                 cliente.Email = txtEmail.Text.Trim();
-                if (user.Email != cliente.Email) { user.Email = cliente.Email; Membership.UpdateUser(user); }
+                if (user.Email != cliente.Email)
+                {
+                    user.Email = cliente.Email;
+                    Membership.UpdateUser(user);
+                }
                 cliente.FechaNacimiento = GetCurrentDatetime(txtFechaNacimiento.Text.Trim());
                 if (fuFoto.HasFile)
                 {
@@ -52,7 +56,7 @@ namespace ShoppingCart.WebSite.Cliente
                     fuFoto.SaveAs(fullpath);
                     cliente.Foto = foto;
                 }
-                cliente.Distrito.IdDistrito = Convert.ToInt32(ddlDistrito.SelectedValue);
+                cliente.Distrito = new Distrito { IdDistrito = Convert.ToInt32(ddlDistrito.SelectedValue) };
                 cliente.Nombre = txtNombres.Text.Trim();
                 cliente.Ocupacion = txtOcupacion.Text.Trim();
                 cliente.Ruc = txtRuc.Text.Trim();
@@ -90,6 +94,7 @@ namespace ShoppingCart.WebSite.Cliente
             txtTelefono.Text = cliente.Telefono;
             rblSexo.SelectedValue = cliente.Sexo;
 
+            if (cliente.Distrito == null) return;
             var distrito = Singleton<DistritoManager>.Instancia.Obtener(cliente.Distrito.IdDistrito);
             var provincia = Singleton<ProvinciaManager>.Instancia.Obtener(distrito.Provincia.IdProvincia);
 
