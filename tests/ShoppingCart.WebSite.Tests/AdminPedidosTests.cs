@@ -149,13 +149,22 @@ namespace ShoppingCart.WebSite.Tests
                 Assert.Contains("INGRESAR PEDIDO", navegador.Html);
                 // An order with no lines yet: Mono's ListView shows its empty template, whose button shows the insert row.
                 navegador.Enviar(null, Campo(navegador, "btnNuevoDetalle").Id);
+                // The insert row offers the products priced in the order's department: Arequipa has no price for the second.
+                var productos = new Func<string[]>(() => Campo(navegador, "ddlProducto").SelectNodes("option").Select(o => o.GetAttributeValue("value", "")).ToArray());
+                navegador.Enviar(Campos("ddlDepartamento", "4"), null, "ddlDepartamento");
+                Assert.Equal(new[] { "1" }, productos());
                 navegador.Enviar(Campos("ddlDepartamento", "15"), null, "ddlDepartamento");
+                Assert.Equal(new[] { "1", "2" }, productos().OrderBy(p => p));
 
                 // Choosing a product fills its price in the department.
-                navegador.Enviar(Campos(Nombre(navegador, "ddlProducto"), "2"), null, Nombre(navegador, "ddlProducto"));
+                var elegir = new Action<string>(producto => navegador.Enviar(Campos(Nombre(navegador, "ddlProducto"), producto), null, Nombre(navegador, "ddlProducto")));
+                elegir("2");
                 Assert.Equal("32.00", Campo(navegador, "txtPrecio").GetAttributeValue("value", ""));
+                elegir("1");
+                Assert.Equal("18.50", Campo(navegador, "txtPrecio").GetAttributeValue("value", ""));
+                navegador.Enviar(Campos(Nombre(navegador, "txtCantidad"), "2"), Campo(navegador, "btnAgregar").Id);
+                elegir("2");
                 navegador.Enviar(Campos(Nombre(navegador, "txtCantidad"), "3"), Campo(navegador, "btnAgregar").Id);
-                navegador.Enviar(Campos(Nombre(navegador, "txtCantidad"), "2", Nombre(navegador, "txtPrecio"), "18.50"), Campo(navegador, "btnAgregar").Id);
                 Assert.NotNull(Fila(navegador, "Café de Quillabamba 500 g"));
                 Assert.NotNull(Fila(navegador, "Café de Chanchamayo 250 g"));
                 Assert.Contains("S/133.00", navegador.Html);

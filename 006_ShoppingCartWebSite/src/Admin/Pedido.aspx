@@ -83,7 +83,11 @@
             </tr>
         </InsertItemTemplate>
     </asp:ListView>
-    <asp:ObjectDataSource ID="ProductoODS" runat="server" TypeName="ShoppingCart.Business.Logic.ProductoManager" SelectMethod="Listar" />
+    <asp:ObjectDataSource ID="ProductoODS" runat="server" TypeName="ShoppingCart.Business.Logic.ProductoDepartamentoManager" SelectMethod="ListarPorIdDepartamento">
+        <SelectParameters>
+            <asp:ControlParameter Name="idDepartamento" ControlID="ddlDepartamento" PropertyName="SelectedValue" Type="Int32" />
+        </SelectParameters>
+    </asp:ObjectDataSource>
 
     <table>
         <tr><td>Total:</td><td><asp:Literal ID="litTotal" runat="server" /></td></tr>
