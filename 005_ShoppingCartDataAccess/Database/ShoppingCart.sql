@@ -153,6 +153,22 @@ CREATE TABLE Envio (
     FOREIGN KEY (IdDistrito) REFERENCES Distrito (IdDistrito)
 ) DEFAULT CHARSET = utf8mb4;
 
+-- Usuarios y roles del inicio de sesion (stubs/Membership).
+CREATE TABLE Usuarios (
+    UserId CHAR(36) NOT NULL PRIMARY KEY,
+    UserName VARCHAR(100) NOT NULL UNIQUE,
+    Password VARCHAR(128) NOT NULL,
+    Email VARCHAR(150) NULL,
+    CreationDate DATETIME NOT NULL,
+    LastLoginDate DATETIME NOT NULL
+) DEFAULT CHARSET = utf8mb4;
+
+CREATE TABLE UsuariosRoles (
+    UserName VARCHAR(100) NOT NULL,
+    RoleName VARCHAR(50) NOT NULL,
+    PRIMARY KEY (UserName, RoleName)
+) DEFAULT CHARSET = utf8mb4;
+
 DELIMITER //
 
 -- ---------------------------------------------------------------------------------------------
@@ -753,22 +769,9 @@ INSERT INTO Banco (IdBanco, Nombre, Descripcion) VALUES
 INSERT INTO Cuenta (IdCuenta, IdBanco, Numero, Tipo) VALUES
     (1, 1, '191-12345678-0-01', 0);
 
--- Usuarios y roles del inicio de sesion (stubs/Membership), con el administrador inicial.
-CREATE TABLE Usuarios (
-    UserId CHAR(36) NOT NULL PRIMARY KEY,
-    UserName VARCHAR(100) NOT NULL UNIQUE,
-    Password VARCHAR(128) NOT NULL,
-    Email VARCHAR(150) NULL,
-    CreationDate DATETIME NOT NULL,
-    LastLoginDate DATETIME NOT NULL
-);
+-- El administrador inicial.
+INSERT INTO Usuarios (UserId, UserName, Password, Email, CreationDate, LastLoginDate) VALUES
+    ('6f1c2d3e-4b5a-4c6d-8e7f-9a0b1c2d3e4f', 'admin', 'admin123', 'admin@shoppingcart.localhost', NOW(), NOW());
 
-CREATE TABLE UsuariosRoles (
-    UserName VARCHAR(100) NOT NULL,
-    RoleName VARCHAR(50) NOT NULL,
-    PRIMARY KEY (UserName, RoleName)
-);
-
-INSERT INTO Usuarios (UserId, UserName, Password, Email, CreationDate, LastLoginDate)
-VALUES ('6f1c2d3e-4b5a-4c6d-8e7f-9a0b1c2d3e4f', 'admin', 'admin123', 'admin@shoppingcart.localhost', NOW(), NOW());
-INSERT INTO UsuariosRoles (UserName, RoleName) VALUES ('admin', 'Administrador');
+INSERT INTO UsuariosRoles (UserName, RoleName) VALUES
+    ('admin', 'Administrador');

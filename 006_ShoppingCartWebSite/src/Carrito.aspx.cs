@@ -163,7 +163,7 @@ namespace ShoppingCart.WebSite
                     {
                         pedido.Detalle.Add(new DetallePedido
                         {
-                            Producto = new Business.Entity.Producto { IdProducto = producto.IdProducto },
+                            Producto = new Producto { IdProducto = producto.IdProducto },
                             Cantidad = producto.Cantidad,
                             Precio = producto.Precio,
                             Descuento = 0
@@ -262,7 +262,7 @@ namespace ShoppingCart.WebSite
 
         private void LoadCarrito()
         {
-            BindControl<Business.Entity.Producto>.BindGrid(gvProductos, Carrito);
+            BindControl<Producto>.BindGrid(gvProductos, Carrito);
             CalcularMontos();
             upRegistro.Update();
             // The register button is hidden while the cart is empty, so an order always has at

@@ -53,7 +53,7 @@ namespace ShoppingCart.WebSite
                 if (registrado == null || cantidad <= 0)
                     return;
 
-                var producto = new Business.Entity.Producto()
+                var producto = new Producto()
                     {
                         IdProducto = idProducto,
                         Nombre = ((Literal)e.Item.FindControl("litNombre")).Text,
@@ -80,7 +80,7 @@ namespace ShoppingCart.WebSite
                     producto.Cantidad = 1;
             }
 
-            BindControl<Business.Entity.Producto>.BindDataList(dlProductos, productos);
+            BindControl<Producto>.BindDataList(dlProductos, productos);
         }
     }
 }

@@ -19,8 +19,9 @@ namespace ShoppingCart.WebSite
         {
             try
             {
-                var user = Membership.GetUser(txtUsername.Text) ?? Membership.GetUser(Singleton<ClienteManager>.Instancia.ObtenerPorDni(txtUsername.Text).UserID);
+                var user = Membership.GetUser(txtUsername.Text);
                 var cliente = Singleton<ClienteManager>.Instancia.ObtenerPorDni(txtUsername.Text);
+                if (user == null) user = Membership.GetUser(cliente.UserID);
                 var Email = Request.MapPath("~/Templates/RecoveryPassword.htm");
                 var sr = new StreamReader(Email);
                 var contenido = sr.ReadToEnd();

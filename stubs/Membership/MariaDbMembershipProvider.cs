@@ -98,12 +98,6 @@ namespace MariaDbProviders
             return Buscar(Columnas + "WHERE UserId = @p0", providerUserKey);
         }
 
-        public override string GetUserNameByEmail(string email)
-        {
-            var user = Buscar(Columnas + "WHERE Email = @p0", email);
-            return user == null ? null : user.UserName;
-        }
-
         public override bool ValidateUser(string username, string password)
         {
             return Conexion.Ejecutar(connectionStringName, "UPDATE Usuarios SET LastLoginDate = @p2 WHERE UserName = @p0 AND Password = @p1",
@@ -150,6 +144,7 @@ namespace MariaDbProviders
 
         public override bool ChangePasswordQuestionAndAnswer(string username, string password, string newPasswordQuestion, string newPasswordAnswer) { throw new NotSupportedException(); }
         public override string ResetPassword(string username, string answer) { throw new NotSupportedException(); }
+        public override string GetUserNameByEmail(string email) { throw new NotSupportedException(); }
         public override bool UnlockUser(string userName) { throw new NotSupportedException(); }
         public override MembershipUserCollection FindUsersByName(string usernameToMatch, int pageIndex, int pageSize, out int totalRecords) { throw new NotSupportedException(); }
         public override MembershipUserCollection FindUsersByEmail(string emailToMatch, int pageIndex, int pageSize, out int totalRecords) { throw new NotSupportedException(); }

@@ -231,7 +231,7 @@ namespace ShoppingCart.WebSite.Tests
             string n1 = "111-" + Marca, n2 = "222-" + Marca, n3 = "333-" + Marca;
             navegador.Abrir("Admin/Banco.aspx?Accion=I");
             // Mono shows no insert row for an empty list until the next postback.
-            if (navegador.Html.Contains("btnNuevaCuenta")) navegador.Enviar(null, "btnNuevaCuenta");
+            if (navegador.Html.Contains("btnNuevaCuenta")) navegador.Enviar(null, Control(navegador.Documento.DocumentNode, "btnNuevaCuenta").Id);
             var nuevaCuenta = new Func<string, string, Dictionary<string, string>>((numero, moneda) =>
             {
                 var fila = Fila(navegador, "Agregar");

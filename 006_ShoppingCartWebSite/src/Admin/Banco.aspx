@@ -45,9 +45,8 @@
                         <td><asp:Button ID="btnAgregar" runat="server" Text="Agregar" CommandName="Insert" /></td>
                     </tr>
                 </InsertItemTemplate>
-                <%-- Only Mono shows this (with no accounts it leaves out the insert row, and brings it back on the next postback). --%>
                 <EmptyDataTemplate>
-                    <p>Sin cuentas. <input type="submit" name="btnNuevaCuenta" id="btnNuevaCuenta" value="Agregar cuentas" /></p>
+                    <p>Sin cuentas. <asp:Button ID="btnNuevaCuenta" runat="server" Text="Agregar cuentas" CausesValidation="false" /></p>
                 </EmptyDataTemplate>
             </asp:ListView>
             <asp:ObjectDataSource ID="MonedaODS" runat="server" TypeName="ShoppingCart.Business.Logic.CuentaManager" SelectMethod="ListarTiposMoneda" />
