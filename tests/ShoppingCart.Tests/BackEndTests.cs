@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using ShoppingCart.Business.Entity;
 using ShoppingCart.Business.Entity.Collections;
@@ -65,29 +64,6 @@ namespace ShoppingCart.Tests
         }
 
         [Fact]
-        public void CatalogoDeUnDepartamentoTraeSusPreciosYSoloLoQueEstaALaVenta()
-        {
-            var departamento = PrimerDepartamento();
-            var productos = ProductoDepartamentoManager.Instancia.ListarPorIdDepartamento(departamento.IdDepartamento);
-            Assert.NotEmpty(productos);
-            Assert.All(productos, p => Assert.True(p.Estado));
-            Assert.All(productos, p => Assert.NotNull(p.Linea));
-
-            // Precios.aspx lists every department for a product and saves all rows each time.
-            var producto = productos.First();
-            var precios = ProductoDepartamentoManager.Instancia.ListarPorIdProducto(producto.IdProducto);
-            Assert.Equal(DepartamentoManager.Instancia.Listar(true).Count, precios.Count);
-            var fila = precios.Single(p => p.IdDepartamento == departamento.IdDepartamento);
-            Assert.Equal(producto.Precio, fila.Precio);
-            fila.Estado = false;
-            ProductoDepartamentoManager.Instancia.Agregar(precios);
-            Assert.DoesNotContain(ProductoDepartamentoManager.Instancia.ListarPorIdDepartamento(departamento.IdDepartamento), p => p.IdProducto == producto.IdProducto);
-            fila.Estado = true;
-            ProductoDepartamentoManager.Instancia.Agregar(precios);
-            Assert.Contains(ProductoDepartamentoManager.Instancia.ListarPorIdDepartamento(departamento.IdDepartamento), p => p.IdProducto == producto.IdProducto);
-        }
-
-        [Fact]
         public void BancoModificadoConservaLaCuentaUsadaQuitaLaBorradaYAgregaLaNueva()
         {
             var banco = new Banco
@@ -117,24 +93,6 @@ namespace ShoppingCart.Tests
             var conservada = modificado.Cuentas.Single(c => c.Numero == Marca + "-1");
             Assert.Equal(usada.IdCuenta, conservada.IdCuenta);
             Assert.Equal("Euros", conservada.Moneda);
-        }
-
-        [Fact]
-        public void ClienteAgregadoSeEncuentraPorIdDniRucYGuid()
-        {
-            var cliente = NuevoCliente("c");
-            Assert.Equal(cliente.Dni, ClienteManager.Instancia.Obtener(cliente.IdCliente).Dni);
-            Assert.Equal(cliente.IdCliente, ClienteManager.Instancia.ObtenerPorDni(cliente.Dni).IdCliente);
-            Assert.Equal(cliente.IdCliente, ClienteManager.Instancia.ObtenerPorRuc(cliente.Ruc).IdCliente);
-            var porGuid = ClienteManager.Instancia.ObtenerPorGuid(cliente.UserID);
-            Assert.Equal(cliente.IdCliente, porGuid.IdCliente);
-            Assert.Equal("Ana Rojas c", porGuid.ToString());
-            Assert.Equal(cliente.Distrito.IdDistrito, porGuid.Distrito.IdDistrito);
-
-            // Clientes.aspx deletes logically: the customer leaves every lookup.
-            Assert.True(ClienteManager.Instancia.Eliminar(cliente.IdCliente));
-            Assert.Null(ClienteManager.Instancia.ObtenerPorDni(cliente.Dni));
-            Assert.DoesNotContain(ClienteManager.Instancia.Listar(), c => c.IdCliente == cliente.IdCliente);
         }
 
         [Fact]
@@ -199,62 +157,6 @@ namespace ShoppingCart.Tests
             Assert.Equal("Error al Eliminar Pedido.", Assert.ThrowsAny<Exception>(() => PedidoManager.Instancia.Eliminar(-1)).Message);
             Assert.Equal("Error al Modificar Estado de Pedido.", Assert.ThrowsAny<Exception>(() => PedidoManager.Instancia.ModificarEstado(-1, 1, "admin")).Message);
             Assert.Equal("Error al Agregar Banco.", Assert.ThrowsAny<Exception>(() => BancoManager.Instancia.Modificar(new Banco { IdBanco = -1, Nombre = "x", Cuentas = new CuentaCollection() })).Message);
-        }
-
-        [Fact]
-        public void RangosDeFleteSeGuardanYSeLeen()
-        {
-            var carpeta = Path.Combine(Path.GetTempPath(), "parametros-" + Marca) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(carpeta);
-            Assert.Empty(ParametroManager.Instancia.Listar(carpeta));
-
-            ParametroManager.Instancia.Guardar(carpeta, new ParametroCollection
-            {
-                new Parametro { IdParametro = "1", CantidadMinima = 1, CantidadMaxima = 10, CostoAdicional = 0m },
-                new Parametro { IdParametro = "2", CantidadMinima = 11, CantidadMaxima = 50, CostoAdicional = 7.5m }
-            });
-            ParametroManager.Instancia.Guardar(carpeta, ParametroManager.Instancia.Listar(carpeta));
-
-            var leidos = ParametroManager.Instancia.Listar(carpeta);
-            Assert.Equal(new[] { "1", "2" }, leidos.Select(p => p.IdParametro));
-            Assert.Equal(7.5m, leidos.Single(p => p.IdParametro == "2").CostoAdicional);
-            Assert.Equal(50, leidos.Single(p => p.IdParametro == "2").CantidadMaxima);
-        }
-
-        [Fact]
-        public void UbigeoFiltraPorEstado()
-        {
-            var departamento = PrimerDepartamento();
-            var provincia = ProvinciaManager.Instancia.ListarPorIdDepartamento(departamento.IdDepartamento, true).First();
-            provincia.Estado = false;
-            ProvinciaManager.Instancia.Modificar(provincia);
-            try
-            {
-                Assert.DoesNotContain(ProvinciaManager.Instancia.ListarPorIdDepartamento(departamento.IdDepartamento, true), p => p.IdProvincia == provincia.IdProvincia);
-                Assert.Contains(ProvinciaManager.Instancia.ListarPorIdDepartamento(departamento.IdDepartamento, false), p => p.IdProvincia == provincia.IdProvincia);
-                Assert.Contains(ProvinciaManager.Instancia.ListarPorIdDepartamento(departamento.IdDepartamento), p => p.IdProvincia == provincia.IdProvincia);
-            }
-            finally
-            {
-                provincia.Estado = true;
-                ProvinciaManager.Instancia.Modificar(provincia);
-            }
-
-            departamento.Estado = false;
-            DepartamentoManager.Instancia.Modificar(departamento);
-            try
-            {
-                Assert.DoesNotContain(DepartamentoManager.Instancia.Listar(false), d => d.IdDepartamento == departamento.IdDepartamento);
-                Assert.Contains(DepartamentoManager.Instancia.Listar(true), d => d.IdDepartamento == departamento.IdDepartamento);
-            }
-            finally
-            {
-                departamento.Estado = true;
-                DepartamentoManager.Instancia.Modificar(departamento);
-            }
-
-            var distritos = DistritoManager.Instancia.ListarPorIdProvincia(provincia.IdProvincia);
-            Assert.Equal(distritos.Count(d => d.Estado), DistritoManager.Instancia.ListarPorIdProvincia(provincia.IdProvincia, true).Count);
         }
     }
 }

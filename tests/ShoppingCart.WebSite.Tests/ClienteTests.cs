@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
-using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -12,7 +9,7 @@ namespace ShoppingCart.WebSite.Tests
 {
     /// <summary>
     /// The customer's area (profile, purchases, orders in progress) and the site's e-mail (contact,
-    /// password recovery, order confirmation), over HTTP. Customers and orders are made in the
+    /// password recovery), over HTTP. Customers and orders are made in the
     /// database with unique values; the mails are read from the stand-in server's folder.
     /// </summary>
     public class ClienteTests
@@ -133,7 +130,7 @@ namespace ShoppingCart.WebSite.Tests
                 { "txtMensaje", "Cafe organico a < 30 soles & descafeinado > 20? " + marca } }, "btnEnviar");
             Assert.Contains("Gracias por estar en contacto", navegador.Html);
 
-            var correo = Correo(marca);
+            var correo = Navegador.LeerCorreo(marca);
             Assert.Contains("To: " + Tienda, correo);
             Assert.Contains("Luis &quot;Lucho&quot; Perez", correo);
             Assert.Contains("Cafe organico a &lt; 30 soles &amp; descafeinado &gt; 20? " + marca, correo);
@@ -149,7 +146,7 @@ namespace ShoppingCart.WebSite.Tests
             navegador.Enviar(new Dictionary<string, string> { { "txtUsername", c.Dni } }, "btnRecuperar");
             Assert.Contains("La Contraseña fue enviada a su Correo.", navegador.Html);
 
-            var correo = Correo(c.Dni);
+            var correo = Navegador.LeerCorreo(c.Dni);
             Assert.Contains("To: " + c.Usuario + "@correo.localhost", correo);
             Assert.Contains("Ana " + c.Usuario, correo);
             Assert.Contains("<strong>" + Clave + "</strong>", correo);
@@ -157,37 +154,6 @@ namespace ShoppingCart.WebSite.Tests
             navegador.Abrir("Recuperar.aspx");
             navegador.Enviar(new Dictionary<string, string> { { "txtUsername", "00000001" } }, "btnRecuperar");
             Assert.Contains("El Número de DNI Ingresado no existe", navegador.Html);
-        }
-
-        [Fact]
-        public void PedidoEnviaLaConfirmacionAlClienteConSuCodigoYLineas()
-        {
-            var c = NuevoCliente();
-            var navegador = Ingresar(c);
-            navegador.Abrir("Default.aspx");
-            navegador.Enviar(new Dictionary<string, string> { { "ddlDepartamento", "15" } }, evento: "ddlDepartamento");
-            var bruto = 0m;
-            foreach (var producto in new[] { 1, 2 })
-            {
-                var nombre = (string)Navegador.Consultar("SELECT Nombre FROM Producto WHERE IdProducto = @p0", producto);
-                bruto += 2 * Convert.ToDecimal(Navegador.Consultar("SELECT Precio FROM ProductoDepartamento WHERE IdProducto = @p0 AND IdDepartamento = 15", producto));
-                var item = navegador.Documento.DocumentNode.SelectNodes("//div[@class='item']").First(n => HtmlAgilityPack.HtmlEntity.DeEntitize(n.SelectSingleNode("h3").InnerText).Trim() == nombre);
-                navegador.Enviar(new Dictionary<string, string> { { item.SelectSingleNode(".//input[@type='text']").GetAttributeValue("name", ""), "2" } },
-                    item.SelectSingleNode(".//input[@type='submit']").Id);
-            }
-            navegador.Abrir("Carrito.aspx");
-            var operacion = "OP-" + Unico();
-            navegador.Enviar(new Dictionary<string, string> { { "txtNumeroOperacion", operacion }, { "txtFechaOperacion", "14/12/2026" } }, evento: "btnRegistrar");
-            var codigo = navegador.Texto("codigo");
-            Assert.Matches("^[0-9]{5}$", codigo);
-
-            var correo = Correo(operacion);
-            Assert.Contains("To: " + c.Usuario + "@correo.localhost", correo);
-            Assert.Contains("<strong>" + codigo + "</strong>", correo);
-            foreach (var producto in new[] { 1, 2 })
-                Assert.Contains(Navegador.Consultar("SELECT Nombre FROM Producto WHERE IdProducto = @p0", producto) + "</td><td align=\"center\" style=\"width: 100px;\">2</td>", correo);
-            Assert.Contains("class=\"envio-false\"", correo);
-            Assert.Contains(bruto.ToString("C", Peru), correo);
         }
 
         private class Cliente
@@ -267,31 +233,6 @@ namespace ShoppingCart.WebSite.Tests
         {
             var fila = Pedidos(navegador).ToList().IndexOf(idPedido);
             navegador.Enviar(evento: "ContentPlaceHolder1_gvPedidos", argumento: "Select$" + fila);
-        }
-
-        /// <summary>
-        /// The stored mail holding the text, headers and decoded body (the site sends its HTML body as
-        /// base64 or quoted-printable UTF-8).
-        /// </summary>
-        private static string Correo(string texto)
-        {
-            for (var intento = 0; intento < 20; intento++)
-            {
-                foreach (var archivo in Directory.Exists(Navegador.Correo) ? Directory.GetFiles(Navegador.Correo, "*.eml") : new string[0])
-                {
-                    var crudo = File.ReadAllText(archivo, Encoding.UTF8);
-                    var partes = crudo.Split(new[] { "\r\n\r\n" }, 2, StringSplitOptions.None);
-                    var cuerpo = partes.Length < 2 ? "" : partes[1];
-                    if (Regex.IsMatch(partes[0], @"Content-Transfer-Encoding:\s*base64", RegexOptions.IgnoreCase))
-                        cuerpo = Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Replace(cuerpo, @"\s", "")));
-                    else if (Regex.IsMatch(partes[0], @"Content-Transfer-Encoding:\s*quoted-printable", RegexOptions.IgnoreCase))
-                        cuerpo = Encoding.UTF8.GetString(Regex.Replace(cuerpo, @"=\r\n|=([0-9A-F]{2})|(.)", m => m.Groups[1].Success ? ((char)Convert.ToByte(m.Groups[1].Value, 16)).ToString() : m.Groups[2].Value, RegexOptions.Singleline)
-                            .Select(ch => (byte)ch).ToArray());
-                    if (cuerpo.Contains(texto) || partes[0].Contains(texto)) return partes[0] + "\r\n\r\n" + cuerpo;
-                }
-                Thread.Sleep(500);
-            }
-            throw new InvalidOperationException("No llego el correo con " + texto + " a " + Navegador.Correo);
         }
     }
 }

@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using HtmlAgilityPack;
 using MySqlConnector;
 
@@ -161,6 +163,31 @@ namespace ShoppingCart.WebSite.Tests
                     return comando.ExecuteScalar();
                 }
             }
+        }
+
+        /// <summary>
+        /// The stored mail holding the text, headers and decoded body (the site sends its HTML body as
+        /// base64 or quoted-printable UTF-8).
+        /// </summary>
+        public static string LeerCorreo(string texto)
+        {
+            for (var intento = 0; intento < 20; intento++)
+            {
+                foreach (var archivo in Directory.Exists(Correo) ? Directory.GetFiles(Correo, "*.eml") : new string[0])
+                {
+                    var crudo = File.ReadAllText(archivo, Encoding.UTF8);
+                    var partes = crudo.Split(new[] { "\r\n\r\n" }, 2, StringSplitOptions.None);
+                    var cuerpo = partes.Length < 2 ? "" : partes[1];
+                    if (Regex.IsMatch(partes[0], @"Content-Transfer-Encoding:\s*base64", RegexOptions.IgnoreCase))
+                        cuerpo = Encoding.UTF8.GetString(Convert.FromBase64String(Regex.Replace(cuerpo, @"\s", "")));
+                    else if (Regex.IsMatch(partes[0], @"Content-Transfer-Encoding:\s*quoted-printable", RegexOptions.IgnoreCase))
+                        cuerpo = Encoding.UTF8.GetString(Regex.Replace(cuerpo, @"=\r\n|=([0-9A-F]{2})|(.)", m => m.Groups[1].Success ? ((char)Convert.ToByte(m.Groups[1].Value, 16)).ToString() : m.Groups[2].Value, RegexOptions.Singleline)
+                            .Select(ch => (byte)ch).ToArray());
+                    if (cuerpo.Contains(texto) || partes[0].Contains(texto)) return partes[0] + "\r\n\r\n" + cuerpo;
+                }
+                Thread.Sleep(500);
+            }
+            throw new InvalidOperationException("No llego el correo con " + texto + " a " + Correo);
         }
 
         private string Leer(HttpResponseMessage respuesta)

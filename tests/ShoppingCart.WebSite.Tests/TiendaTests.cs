@@ -156,7 +156,7 @@ namespace ShoppingCart.WebSite.Tests
         public void PedidoSinEnvioConLineasCambiadasYComprobanteRuc()
         {
             var navegador = new Navegador();
-            NuevoCliente(navegador, Dni());
+            var usuario = NuevoCliente(navegador, Dni());
             EnLima(navegador);
             Agregar(navegador, 1, "1");
             Agregar(navegador, 2, "1");
@@ -177,9 +177,18 @@ namespace ShoppingCart.WebSite.Tests
             Assert.Contains("El Registro No pudo grabarse", navegador.Html);
             Assert.Equal(Tuple.Create(3, 3 * Precio(1)), MiCarrito(navegador));
 
-            var idPedido = Registrar(navegador, new Dictionary<string, string> { { "txtNumeroOperacion", "OP-2" }, { "txtFechaOperacion", "15/12/2026" } });
+            var operacion = "OP-" + Unico();
+            var idPedido = Registrar(navegador, new Dictionary<string, string> { { "txtNumeroOperacion", operacion }, { "txtFechaOperacion", "15/12/2026" } });
             Assert.Equal(0L, Navegador.Consultar("SELECT COUNT(*) FROM Envio WHERE IdPedido = @p0", idPedido));
             Assert.Equal("1|1|3", Navegador.Consultar("SELECT CONCAT_WS('|', p.Documento, d.IdProducto, d.Cantidad) FROM Pedido p JOIN DetallePedido d ON d.IdPedido = p.IdPedido WHERE p.IdPedido = @p0", idPedido));
+
+            // The confirmation mail goes to the customer with the order's code, its line and no delivery.
+            var correo = Navegador.LeerCorreo(operacion);
+            Assert.Contains("To: " + usuario + "@correo.localhost", correo);
+            Assert.Contains("<strong>" + idPedido.ToString("00000") + "</strong>", correo);
+            Assert.Contains(Nombre(1) + "</td><td align=\"center\" style=\"width: 100px;\">3</td>", correo);
+            Assert.Contains("class=\"envio-false\"", correo);
+            Assert.Contains((3 * Precio(1)).ToString("C", new CultureInfo("es-PE")), correo);
         }
 
         [Fact]
