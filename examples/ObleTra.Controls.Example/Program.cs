@@ -72,7 +72,7 @@ namespace ObleTra.Controls.Example
             Controls.Add(estado);
             // SetValue binds the combo box, so it needs the form's binding context first.
             productos.SetValue("Lapicero");
-            productos.SelectedIndexChanged += delegate { estado.Text = "Producto: " + productos.SelectedText + " (Tag " + productos.Tag + ")"; };
+            productos.SelectedIndexChanged += delegate { estado.Text = "Producto: " + productos.SelectedText + " (Tag " + productos.SelectedItem?.Tag + ")"; };
             Shown += delegate
             {
                 productos.AutoSizeItems();
