@@ -83,8 +83,7 @@ namespace ShoppingCart.DataAccess
 
             using (IDataReader objDataReader = BaseDatos.ExecuteReader(objCommand))
             {
-                // Unlike Listar, Email is read here without a null check, so a NULL email throws
-                // instead of mapping to null.
+                // As in Listar, a NULL email maps to null.
                 if (objDataReader.Read())
                     cliente = new Cliente
                                   {
@@ -95,7 +94,7 @@ namespace ShoppingCart.DataAccess
                                       Apellidos = objDataReader.GetString(objDataReader.GetOrdinal("Apellidos")),
                                       Ruc = objDataReader.IsDBNull(objDataReader.GetOrdinal("Ruc")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Ruc")),
                                       Direccion = objDataReader.IsDBNull(objDataReader.GetOrdinal("Direccion")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Direccion")),
-                                      Email = objDataReader.GetString(objDataReader.GetOrdinal("Email")),
+                                      Email = objDataReader.IsDBNull(objDataReader.GetOrdinal("Email")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Email")),
                                       Telefono = objDataReader.IsDBNull(objDataReader.GetOrdinal("Telefono")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Telefono")),
                                       Celular = objDataReader.IsDBNull(objDataReader.GetOrdinal("Celular")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Celular")),
                                       FechaNacimiento = objDataReader.IsDBNull(objDataReader.GetOrdinal("FechaNacimiento")) ? new DateTime() : objDataReader.GetDateTime(objDataReader.GetOrdinal("FechaNacimiento")),
@@ -130,7 +129,7 @@ namespace ShoppingCart.DataAccess
 
             using (IDataReader objDataReader = BaseDatos.ExecuteReader(objCommand))
             {
-                // Same mapping as Obtener, including the unchecked Email read.
+                // Same mapping as Obtener.
                 if (objDataReader.Read())
                     cliente = new Cliente
                                   {
@@ -141,7 +140,7 @@ namespace ShoppingCart.DataAccess
                                       Apellidos = objDataReader.GetString(objDataReader.GetOrdinal("Apellidos")),
                                       Ruc = objDataReader.IsDBNull(objDataReader.GetOrdinal("Ruc")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Ruc")),
                                       Direccion = objDataReader.IsDBNull(objDataReader.GetOrdinal("Direccion")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Direccion")),
-                                      Email = objDataReader.GetString(objDataReader.GetOrdinal("Email")),
+                                      Email = objDataReader.IsDBNull(objDataReader.GetOrdinal("Email")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Email")),
                                       Telefono = objDataReader.IsDBNull(objDataReader.GetOrdinal("Telefono")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Telefono")),
                                       Celular = objDataReader.IsDBNull(objDataReader.GetOrdinal("Celular")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Celular")),
                                       FechaNacimiento = objDataReader.IsDBNull(objDataReader.GetOrdinal("FechaNacimiento")) ? new DateTime() : objDataReader.GetDateTime(objDataReader.GetOrdinal("FechaNacimiento")),
@@ -183,7 +182,7 @@ namespace ShoppingCart.DataAccess
                                       Apellidos = objDataReader.GetString(objDataReader.GetOrdinal("Apellidos")),
                                       Ruc = objDataReader.IsDBNull(objDataReader.GetOrdinal("Ruc")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Ruc")),
                                       Direccion = objDataReader.IsDBNull(objDataReader.GetOrdinal("Direccion")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Direccion")),
-                                      Email = objDataReader.GetString(objDataReader.GetOrdinal("Email")),
+                                      Email = objDataReader.IsDBNull(objDataReader.GetOrdinal("Email")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Email")),
                                       Telefono = objDataReader.IsDBNull(objDataReader.GetOrdinal("Telefono")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Telefono")),
                                       Celular = objDataReader.IsDBNull(objDataReader.GetOrdinal("Celular")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Celular")),
                                       FechaNacimiento = objDataReader.IsDBNull(objDataReader.GetOrdinal("FechaNacimiento")) ? new DateTime() : objDataReader.GetDateTime(objDataReader.GetOrdinal("FechaNacimiento")),
@@ -227,7 +226,7 @@ namespace ShoppingCart.DataAccess
                                       Apellidos = objDataReader.GetString(objDataReader.GetOrdinal("Apellidos")),
                                       Ruc = objDataReader.IsDBNull(objDataReader.GetOrdinal("Ruc")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Ruc")),
                                       Direccion = objDataReader.IsDBNull(objDataReader.GetOrdinal("Direccion")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Direccion")),
-                                      Email = objDataReader.GetString(objDataReader.GetOrdinal("Email")),
+                                      Email = objDataReader.IsDBNull(objDataReader.GetOrdinal("Email")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Email")),
                                       Telefono = objDataReader.IsDBNull(objDataReader.GetOrdinal("Telefono")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Telefono")),
                                       Celular = objDataReader.IsDBNull(objDataReader.GetOrdinal("Celular")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Celular")),
                                       FechaNacimiento = objDataReader.IsDBNull(objDataReader.GetOrdinal("FechaNacimiento")) ? new DateTime() : objDataReader.GetDateTime(objDataReader.GetOrdinal("FechaNacimiento")),
@@ -266,9 +265,9 @@ namespace ShoppingCart.DataAccess
             BaseDatos.AddInParameter(objCommand, "Email", DbType.String, cliente.Email);
             BaseDatos.AddInParameter(objCommand, "Telefono", DbType.String, cliente.Telefono);
             BaseDatos.AddInParameter(objCommand, "Celular", DbType.String, cliente.Celular);
-            // An unset birth date is DateTime.MinValue, which is sent as is; a SQL datetime column
-            // rejects dates before 1753.
-            BaseDatos.AddInParameter(objCommand, "FechaNacimiento", DbType.DateTime, cliente.FechaNacimiento);
+            // An unset birth date (DateTime.MinValue, which a SQL datetime column rejects) is sent
+            // as a database null, which the reads map back to DateTime.MinValue.
+            BaseDatos.AddInParameter(objCommand, "FechaNacimiento", DbType.DateTime, cliente.FechaNacimiento == new DateTime() ? null : (DateTime?)cliente.FechaNacimiento);
             BaseDatos.AddInParameter(objCommand, "Sexo", DbType.String, cliente.Sexo);
             BaseDatos.AddInParameter(objCommand, "Ocupacion", DbType.String, cliente.Ocupacion);
             BaseDatos.AddInParameter(objCommand, "Foto", DbType.String, cliente.Foto);
@@ -307,7 +306,7 @@ namespace ShoppingCart.DataAccess
             BaseDatos.AddInParameter(objCommand, "Email", DbType.String, cliente.Email);
             BaseDatos.AddInParameter(objCommand, "Telefono", DbType.String, cliente.Telefono);
             BaseDatos.AddInParameter(objCommand, "Celular", DbType.String, cliente.Celular);
-            BaseDatos.AddInParameter(objCommand, "FechaNacimiento", DbType.DateTime, cliente.FechaNacimiento);
+            BaseDatos.AddInParameter(objCommand, "FechaNacimiento", DbType.DateTime, cliente.FechaNacimiento == new DateTime() ? null : (DateTime?)cliente.FechaNacimiento);
             BaseDatos.AddInParameter(objCommand, "Sexo", DbType.String, cliente.Sexo);
             BaseDatos.AddInParameter(objCommand, "Ocupacion", DbType.String, cliente.Ocupacion);
             BaseDatos.AddInParameter(objCommand, "Foto", DbType.String, cliente.Foto);
@@ -379,7 +378,7 @@ namespace ShoppingCart.DataAccess
                                       Apellidos = objDataReader.GetString(objDataReader.GetOrdinal("Apellidos")),
                                       Ruc = objDataReader.IsDBNull(objDataReader.GetOrdinal("Ruc")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Ruc")),
                                       Direccion = objDataReader.IsDBNull(objDataReader.GetOrdinal("Direccion")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Direccion")),
-                                      Email = objDataReader.GetString(objDataReader.GetOrdinal("Email")),
+                                      Email = objDataReader.IsDBNull(objDataReader.GetOrdinal("Email")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Email")),
                                       Telefono = objDataReader.IsDBNull(objDataReader.GetOrdinal("Telefono")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Telefono")),
                                       Celular = objDataReader.IsDBNull(objDataReader.GetOrdinal("Celular")) ? null : objDataReader.GetString(objDataReader.GetOrdinal("Celular")),
                                       FechaNacimiento = objDataReader.IsDBNull(objDataReader.GetOrdinal("FechaNacimiento")) ? new DateTime() : objDataReader.GetDateTime(objDataReader.GetOrdinal("FechaNacimiento")),

@@ -110,8 +110,7 @@ namespace ShoppingCart.DataAccess
         }
 
         /// <summary>
-        /// Throws when the province has no districts, because zero deleted rows is treated as an
-        /// error.
+        /// A province with no districts deletes nothing and is no error.
         /// </summary>
         public void EliminarPorIdProvincia(int idProvincia)
         {
@@ -120,10 +119,7 @@ namespace ShoppingCart.DataAccess
 
             BaseDatos.AddInParameter(dbCommand, "IdProvincia", DbType.Int32, idProvincia);
 
-            int num = BaseDatos.ExecuteNonQuery(dbCommand);
-
-            if (num == 0)
-                throw new Exception("Error al Eliminar Distrito.");
+            BaseDatos.ExecuteNonQuery(dbCommand);
 
             dbCommand.Dispose();
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -52,7 +53,7 @@ namespace ShoppingCart.DataAccess
                         IdParametro = elemento.Attribute("ID").Value,
                         CantidadMinima = Convert.ToInt32(elemento.Element("CantidadMinima").Value),
                         CantidadMaxima = Convert.ToInt32(elemento.Element("CantidadMaxima").Value),
-                        CostoAdicional = Convert.ToDecimal(elemento.Element("CostoAdicional").Value)
+                        CostoAdicional = Convert.ToDecimal(elemento.Element("CostoAdicional").Value, CultureInfo.InvariantCulture)
                     });
                 }
             }

@@ -194,11 +194,8 @@ namespace ShoppingCart.DataAccess
                         DbCommand cmdPD;
                         cmdPD = BaseDatos.GetStoredProcCommand("DeleteDetallePedidoByIdPedido");
                         BaseDatos.AddInParameter(cmdPD, "IdPedido", DbType.Int32, pedido.IdPedido);
-                        fila = BaseDatos.ExecuteNonQuery(cmdPD, trans);
-
-                        // The delete must affect at least one row, so an order that had no line
-                        // items before cannot be modified here; the whole change rolls back.
-                        if (fila == 0) throw new Exception("Error al Eliminar Detalle de Pedido.");
+                        // An order that had no line items deletes nothing here.
+                        BaseDatos.ExecuteNonQuery(cmdPD, trans);
                         
                         cmdPD = BaseDatos.GetStoredProcCommand("InsertDetallePedido");
                         BaseDatos.AddInParameter(cmdPD, "IdPedido", DbType.Int32);

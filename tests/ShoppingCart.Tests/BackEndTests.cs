@@ -1,5 +1,8 @@
 using System;
+using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using ShoppingCart.Business.Entity;
 using ShoppingCart.Business.Entity.Collections;
 using ShoppingCart.Business.Entity.Enums;
@@ -131,8 +134,12 @@ namespace ShoppingCart.Tests
             var modificado = PedidoManager.Instancia.Obtener(idPedido);
             Assert.Null(modificado.Envio);
             Assert.Equal(productos.Length - 1, modificado.Detalle.Count);
-            // An order placed without delivery can be modified again.
+            // An order placed without delivery can be modified again, and so can one left without lines.
             Assert.True(PedidoManager.Instancia.Modificar(modificado));
+            modificado.Detalle.Clear();
+            Assert.True(PedidoManager.Instancia.Modificar(modificado));
+            Assert.True(PedidoManager.Instancia.Modificar(modificado));
+            Assert.Empty(PedidoManager.Instancia.Obtener(idPedido).Detalle);
 
             Assert.True(PedidoManager.Instancia.Eliminar(idPedido));
             Assert.Null(PedidoManager.Instancia.Obtener(idPedido));
@@ -149,6 +156,34 @@ namespace ShoppingCart.Tests
 
             Assert.ThrowsAny<Exception>(() => PedidoManager.Instancia.Agregar(pedido));
             Assert.Empty(PedidoManager.Instancia.ListarPorIdCliente(cliente.IdCliente, null));
+        }
+
+        [Fact]
+        public void ProvinciaSinDistritosSeEliminaTrasBorrarSusDistritos()
+        {
+            var provincia = new Provincia { IdProvincia = 900000000 + Math.Abs(Marca.GetHashCode()) % 100000000, Departamento = PrimerDepartamento(), Nombre = "Provincia " + Marca, Estado = true };
+            ProvinciaManager.Instancia.Agregar(provincia);
+            DistritoManager.Instancia.EliminarPorIdProvincia(provincia.IdProvincia);
+            Assert.True(ProvinciaManager.Instancia.Eliminar(provincia.IdProvincia));
+        }
+
+        [Fact]
+        public void ParametrosConCostoFraccionarioSeLeenIgualConComaDecimal()
+        {
+            var carpeta = Path.Combine(Path.GetTempPath(), "parametros-" + Marca) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(carpeta);
+            ParametroManager.Instancia.Guardar(carpeta, new ParametroCollection { new Parametro { IdParametro = "1", CantidadMinima = 1, CantidadMaxima = 5, CostoAdicional = 2.5m } });
+            var cultura = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("es-ES");
+            try
+            {
+                Assert.Equal(2.5m, ParametroManager.Instancia.Listar(carpeta).Single().CostoAdicional);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = cultura;
+                Directory.Delete(carpeta, true);
+            }
         }
 
         [Fact]
