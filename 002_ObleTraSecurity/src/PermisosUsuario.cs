@@ -125,8 +125,10 @@ namespace ObleTra.Security
                         foreach (var p in permisosFormulario)
                         {
                             // Row index equals the TipoAcceso value, which matches the order
-                            // LoadPermisos adds rows. A read-only menu has only row 0.
-                            dgvPermisos.Rows[(int)p.TipoAcceso].Cells[2].Value = p.Estado;
+                            // LoadPermisos adds rows. A read-only menu has only row 0, so other
+                            // actions are skipped.
+                            if ((int)p.TipoAcceso < dgvPermisos.Rows.Count)
+                                dgvPermisos.Rows[(int)p.TipoAcceso].Cells[2].Value = p.Estado;
                         }
                     }
 
@@ -138,7 +140,8 @@ namespace ObleTra.Security
                     {
                         foreach (var p in permisosFormulario)
                         {
-                            dgvPermisos.Rows[(int)p.TipoAcceso].Cells[2].Value = p.Estado;
+                            if ((int)p.TipoAcceso < dgvPermisos.Rows.Count)
+                                dgvPermisos.Rows[(int)p.TipoAcceso].Cells[2].Value = p.Estado;
                         }
                     }
                 

@@ -15,6 +15,7 @@ namespace ObleTra.Security.Tests
         {
             new Permiso { UserID = 1, FormularioID = 3, TipoAcceso = AccesoType.Mostrar, Estado = true },
             new Permiso { UserID = 1, FormularioID = 3, TipoAcceso = AccesoType.Editar, Estado = true },
+            new Permiso { UserID = 1, FormularioID = 9, TipoAcceso = AccesoType.Editar, Estado = true },
             new Permiso { UserID = 2, FormularioID = 1, TipoAcceso = AccesoType.Mostrar, Estado = true },
             new Permiso { UserID = 2, FormularioID = 1, TipoAcceso = AccesoType.Eliminar, Estado = true }
         };
@@ -134,6 +135,18 @@ namespace ObleTra.Security.Tests
             Assert.Equal(new[] { "Mostrar" }, permisos.Acciones);
             permisos.Marcar(0);
             Assert.Equal(AccesoType.Mostrar, Assert.Single(permisos.Pendientes).TipoAcceso);
+
+            // Editar guardado del formulario 9 no tiene fila aqui: se omite y el Mostrar pendiente se ve.
+            // Un mensaje de error se cierra solo, para que la prueba falle en vez de esperar.
+            using (var cerrar = new Timer { Interval = 200, Enabled = true })
+            {
+                cerrar.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(f => f.Close());
+                permisos.ElegirFormulario(1);
+                permisos.Marcar(0);
+                permisos.ElegirFormulario(0);
+                permisos.ElegirFormulario(1);
+            }
+            Assert.Equal(new[] { true }, permisos.Marcados);
         }
 
         [Fact]
