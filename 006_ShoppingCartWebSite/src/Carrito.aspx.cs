@@ -43,6 +43,7 @@ namespace ShoppingCart.WebSite
         protected void DdlProvinciaSelectedIndexChanged(object sender, EventArgs e)
         {
             LoadDistrtios(Convert.ToInt32(ddlProvincia.SelectedValue));
+            CalcularMontos();
         }
 
         protected void DdlDistritoSelectedIndexChanged(object sender, EventArgs e)
@@ -61,9 +62,14 @@ namespace ShoppingCart.WebSite
                     var producto = Carrito.Single(p => p.IdProducto == idProducto);
 
                     var txtCantidad = (TextBox)((LinkButton)e.CommandSource).Parent.FindControl("txtCantidad");
-                    // Convert.ToInt32 throws on an empty or non-numeric quantity; nothing here
-                    // catches it.
-                    producto.Cantidad = Convert.ToInt32(txtCantidad.Text);
+                    // An empty or non-numeric quantity is refused and the cart is shown as it was.
+                    int cantidad;
+                    if (!int.TryParse(txtCantidad.Text, out cantidad))
+                    {
+                        LoadCarrito();
+                        break;
+                    }
+                    producto.Cantidad = cantidad;
 
                     // AddProducto receives the same cart item whose Cantidad was just changed.
                     AddProducto(producto);
@@ -153,7 +159,7 @@ namespace ShoppingCart.WebSite
                             Comentario = txtReferencia.Text,
                             CostoTotal = CurrencyToDecimal(litTotalNeto.Text),
                             CostoDistrito = distrito.Flete,
-                            CostoAdicional = parametro.CostoAdicional,
+                            CostoAdicional = null != parametro ? parametro.CostoAdicional : 0M,
                             Estado = Convert.ToByte(Estado.PorConfirmar)
                         };
                         pedido.Envio = envio;

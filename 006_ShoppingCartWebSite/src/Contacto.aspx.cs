@@ -35,12 +35,15 @@ namespace ShoppingCart.WebSite
                 message = message.Replace(@"#MENSAJE#", HttpUtility.HtmlEncode(txtMensaje.Text));
 
                 // The message goes to the shop's own configured address, with the visitor's
-                // subject used unencoded as the e-mail subject.
-                SendEmail(ConfigurationManager.AppSettings[@"Email"], txtAsunto.Text, message);
-                ClientScript.RegisterStartupScript(GetType(), "mostrar1", "alert('Gracias por estar en contacto con nosotros, le estaremos enviando alguna respuesta a su mensaje.'); window.location = 'Default.aspx';", true);
+                // subject used unencoded as the e-mail subject. A message the mail server did not
+                // take shows the error alert.
+                if (SendEmail(ConfigurationManager.AppSettings[@"Email"], txtAsunto.Text, message))
+                    ClientScript.RegisterStartupScript(GetType(), "mostrar1", "alert('Gracias por estar en contacto con nosotros, le estaremos enviando alguna respuesta a su mensaje.'); window.location = 'Default.aspx';", true);
+                else
+                    ClientScript.RegisterStartupScript(GetType(), "mostrar2", "alert('Disculpe no se envio el Mensaje, por favor intente de nuevo o más tarde.');", true);
 
-                // The reader is disposed only on success; if sending fails, the error alert is
-                // shown instead.
+                // The reader is disposed only when no exception is thrown; otherwise the error
+                // alert is shown by the catch below.
                 sr.Dispose();
             }
             catch (Exception)

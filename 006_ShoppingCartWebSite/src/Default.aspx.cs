@@ -43,13 +43,13 @@ namespace ShoppingCart.WebSite
             if (e.CommandName == "Agregar")
             {
                 var idProducto = Convert.ToInt32(e.CommandArgument);
-                var cantidad = Convert.ToInt32(((TextBox)e.Item.FindControl("txtCantidad")).Text);
+                int cantidad;
+                int.TryParse(((TextBox)e.Item.FindControl("txtCantidad")).Text, out cantidad);
                 // The price is taken from the department's product list, not from the page, and
                 // products not offered in the current department are ignored.
                 var registrado = ProductoDepartamentoManager.Instancia.ListarPorIdDepartamento(IdDepartamento)
                     .FirstOrDefault(p => p.IdProducto == idProducto);
-                // Non-positive quantities are silently ignored. A non-numeric quantity throws in
-                // the conversion above.
+                // Non-positive quantities are silently ignored; a non-numeric one is read as 0.
                 if (registrado == null || cantidad <= 0)
                     return;
 

@@ -31,8 +31,10 @@ namespace ShoppingCart.WebSite
                 contenido = contenido.Replace("#DNI#", txtUsername.Text);
                 contenido = contenido.Replace("#CONTRASENIA#", user.GetPassword());
                 contenido = contenido.Replace("#EMAIL#", ConfigurationManager.AppSettings["Email"]);
-                SendEmail(user.Email, ConfigurationManager.AppSettings["WebSite"] + " - Contraseña Recuperada", contenido);
-                ClientScript.RegisterStartupScript(this.GetType(), "mostrar1", "alert('La Contraseña fue enviada a su Correo.'); window.location = 'Default.aspx';", true);
+                if (SendEmail(user.Email, ConfigurationManager.AppSettings["WebSite"] + " - Contraseña Recuperada", contenido))
+                    ClientScript.RegisterStartupScript(this.GetType(), "mostrar1", "alert('La Contraseña fue enviada a su Correo.'); window.location = 'Default.aspx';", true);
+                else
+                    ClientScript.RegisterStartupScript(this.GetType(), "mostrar3", "alert('No se pudo enviar su Contraseña, por favor intente de nuevo o más tarde.');", true);
                 sr.Dispose();
             }
             catch (Exception)

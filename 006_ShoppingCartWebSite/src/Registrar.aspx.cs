@@ -234,7 +234,15 @@ namespace ShoppingCart.WebSite
         // Agregar Cliente a la BD
         private void AgregarCliente(string username, string password, string email) {
             // Crear el  usuario en el proveedor de Membresía
-            MembershipUser usuario = Membership.CreateUser(username, password, email);
+            MembershipCreateStatus estado;
+            MembershipUser usuario = Membership.CreateUser(username, password, email, null, null, true, out estado);
+
+            // Comprobar si el proveedor rechazó el usuario
+            if (estado != MembershipCreateStatus.Success)
+            {
+                MostrarMensaje("ERROR, no se pudo registrar el usuario, verifique sus datos.");
+                return;
+            }
 
             // Permisos a nivel de cliente
             Roles.AddUserToRole(username, "Cliente");
@@ -271,6 +279,7 @@ namespace ShoppingCart.WebSite
             cliente.Dni = txtNumeroDocumento.Text;
             cliente.Nombre = txtNombres.Text;
             cliente.Apellidos = txtApellidos.Text;
+            cliente.Email = txtEmail.Text;
             cliente.Ruc = txtRuc.Text;
             cliente.RazonSocial = txtRazonSocial.Text;
             cliente.Distrito = new Distrito

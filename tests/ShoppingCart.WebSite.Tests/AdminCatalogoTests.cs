@@ -259,6 +259,8 @@ namespace ShoppingCart.WebSite.Tests
             navegador.Abrir("Admin/Bancos.aspx");
             Pulsar(navegador, nombre, "btnEditar");
             Assert.Contains("Banco.aspx?idBanco=" + id + "&Accion=M", navegador.Url);
+            // Another administrator opening a new bank meanwhile leaves these accounts alone.
+            Navegador.Administrador().Abrir("Admin/Banco.aspx?Accion=I");
             Pulsar(navegador, n2, "btnEditar");
             var edicion = Fila(navegador, n2);
             Assert.Equal("0", Control(edicion, "ddlMonedas").SelectSingleNode(".//option[@selected]").GetAttributeValue("value", ""));
@@ -291,13 +293,23 @@ namespace ShoppingCart.WebSite.Tests
             var distrito = navegador.Buscar("ddlDistrito").SelectSingleNode(".//option").GetAttributeValue("value", "");
             Assert.Equal(15, Navegador.Entero("SELECT p.IdDepartamento FROM Distrito d JOIN Provincia p ON p.IdProvincia = d.IdProvincia WHERE d.IdDistrito = @p0", distrito));
             // Clientes.aspx lists by surname, ten a page: this one sorts before the other tests' customers.
-            navegador.Enviar(new Dictionary<string, string>
+            var datos = new Dictionary<string, string>
             {
                 { "txtNumeroDocumento", dni }, { "txtNombres", "Rosa" }, { "txtApellidos", "Aguilar " + Marca }, { "txtEmail", "rosa" + dni + "@correo.pe" },
                 { "txtRuc", "10" + dni + "1" }, { "txtRazonSocial", "Rosa EIRL" }, { "txtTelefono", "054-123456" }, { "txtDireccion", "Av. Sol 100" },
-                { "txtCelular", "987654321" }, { "txtFechaNacimiento", "15/03/1990" }, { "rblSexo", "F" }, { "txtOcupacion", "Docente" }
-            }, "btnGuardar", null, "", Archivo("fuFoto", "yo.png", Png(10, 10)));
+                { "txtCelular", "987654321" }, { "txtFechaNacimiento", "" }, { "rblSexo", "F" }, { "txtOcupacion", "Docente" }
+            };
+            // A customer that can't be saved (no birth date) leaves no sign-in account behind.
+            navegador.Enviar(datos, "btnGuardar");
+            Assert.Contains("El Registro no se pudo grabar", navegador.Html);
+            Assert.Null(Valor("SELECT UserName FROM Usuarios WHERE UserName = @p0", dni));
+            datos["txtFechaNacimiento"] = "15/03/1990";
+            navegador.Enviar(datos, "btnGuardar", null, "", Archivo("fuFoto", "yo.png", Png(10, 10)));
             Assert.Contains("Registro grabado satisfactoriamente", navegador.Html);
+            // The same document number again is refused.
+            navegador.Abrir("Admin/Cliente.aspx?Accion=I");
+            navegador.Enviar(datos, "btnGuardar");
+            Assert.Contains("No se pudo crear el usuario del cliente con este número de documento.", navegador.Html);
 
             var id = Navegador.Entero("SELECT IdCliente FROM Cliente WHERE Dni = @p0", dni);
             Assert.Equal("F", Valor("SELECT Sexo FROM Cliente WHERE IdCliente = @p0", id));
@@ -319,16 +331,24 @@ namespace ShoppingCart.WebSite.Tests
             Assert.Equal("15/03/1990", navegador.Buscar("txtFechaNacimiento").GetAttributeValue("value", ""));
             Assert.Equal(distrito, navegador.Buscar("ddlDistrito").SelectSingleNode(".//option[@selected]").GetAttributeValue("value", ""));
             Assert.EndsWith("Images/Fotos/" + dni + ".png", navegador.Buscar("imgFoto").GetAttributeValue("src", ""));
-            navegador.Enviar(new Dictionary<string, string> { { "txtNombres", "Rosa María" }, { "txtEmail", "nueva" + dni + "@correo.pe" } }, "btnGuardar");
+            // A photo that is not an image is not stored; a new document number keeps the sign-in account.
+            var otroDni = "9" + dni.Substring(1);
+            navegador.Enviar(new Dictionary<string, string> { { "txtNombres", "Rosa María" }, { "txtEmail", "nueva" + dni + "@correo.pe" }, { "txtNumeroDocumento", otroDni } },
+                "btnGuardar", null, "", Archivo("fuFoto", "datos.txt", new byte[] { 65 }));
             Assert.Contains("Registro grabado satisfactoriamente", navegador.Html);
             Assert.Equal("Rosa María", Valor("SELECT Nombre FROM Cliente WHERE IdCliente = @p0", id));
             Assert.Equal("F", Valor("SELECT Sexo FROM Cliente WHERE IdCliente = @p0", id));
             Assert.Equal("nueva" + dni + "@correo.pe", Valor("SELECT Email FROM Usuarios WHERE UserName = @p0", dni));
+            Assert.Equal(dni + ".png", Valor("SELECT Foto FROM Cliente WHERE IdCliente = @p0", id));
+            navegador.Abrir("Admin/Cliente.aspx?idCliente=" + id + "&Accion=M");
+            navegador.Enviar(new Dictionary<string, string> { { "txtEmail", "otra" + dni + "@correo.pe" } }, "btnGuardar");
+            Assert.Contains("Registro grabado satisfactoriamente", navegador.Html);
+            Assert.Equal("otra" + dni + "@correo.pe", Valor("SELECT Email FROM Usuarios WHERE UserName = @p0", dni));
 
             navegador.Abrir("Admin/Clientes.aspx");
-            Pulsar(navegador, dni, "btnEliminar");
+            Pulsar(navegador, otroDni, "btnEliminar");
             Assert.Contains("Cliente fue eliminado satisfactoriamente.", navegador.Html);
-            Assert.DoesNotContain(dni, navegador.Html);
+            Assert.DoesNotContain(otroDni, navegador.Html);
         }
     }
 }

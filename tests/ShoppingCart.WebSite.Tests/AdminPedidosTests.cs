@@ -108,7 +108,9 @@ namespace ShoppingCart.WebSite.Tests
                 var otroDepartamento = NuevoPedido(idCliente, 8, 1).ToString();
                 var otroEstado = NuevoPedido(idCliente, 15, 0).ToString();
                 var navegador = Navegador.Administrador();
-                navegador.Abrir("Admin/Pedidos.aspx");
+                // The order page without an action goes back to the list.
+                navegador.Abrir("Admin/Pedido.aspx");
+                Assert.EndsWith("/Admin/Pedidos.aspx", navegador.Url);
 
                 Assert.Equal(new[] { buscado }, Buscar(navegador, 15, idCliente, "Valido"));
                 var todos = Buscar(navegador, 15, 0, "Valido");

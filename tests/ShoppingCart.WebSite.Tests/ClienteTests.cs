@@ -58,6 +58,12 @@ namespace ShoppingCart.WebSite.Tests
             var foto = navegador.Buscar("imgFoto").GetAttributeValue("src", "");
             Assert.EndsWith("Images/Fotos/" + c.Usuario + ".png", foto);
             navegador.Abrir(new Uri(new Uri(navegador.Url), foto).ToString());
+
+            // A file that is not an image is not stored as the photo.
+            navegador.Abrir("Cliente/Default.aspx");
+            navegador.Enviar(null, "btnGuardar", archivos: Tuple.Create("fuFoto", "datos.txt", new byte[] { 65 }));
+            Assert.Contains("se grabaron satisfactoriamente", navegador.Html);
+            Assert.Equal(c.Usuario + ".png", Navegador.Consultar("SELECT Foto FROM Cliente WHERE IdCliente = @p0", c.Id));
         }
 
         [Fact]

@@ -56,6 +56,9 @@ namespace ShoppingCart.WebSite.Tests
             var cantidad = fila.SelectSingleNode(".//input[@type='text']").GetAttributeValue("name", "");
             Imagen(navegador, fila, "Actualizar", cantidad, "4");
             Assert.Equal(Tuple.Create(5, 4 * Precio(1) + Precio(2)), MiCarrito(navegador));
+            // An empty quantity is refused.
+            Imagen(navegador, Fila(navegador, "divMiCarrito", 1), "Actualizar", cantidad, "");
+            Assert.Equal(Tuple.Create(5, 4 * Precio(1) + Precio(2)), MiCarrito(navegador));
 
             Imagen(navegador, Fila(navegador, "divMiCarrito", 2), "Eliminar");
             Assert.Equal(Tuple.Create(4, 4 * Precio(1)), MiCarrito(navegador));
@@ -71,6 +74,8 @@ namespace ShoppingCart.WebSite.Tests
             Assert.Contains("debe ingresar una contraseña de tamaño 6", navegador.Html);
             navegador.Enviar(Registro("admin", Clave), "btnRegistrar");
             Assert.Contains("ya existe un cliente con el mismo nombre de usuario", navegador.Html);
+            navegador.Enviar(Registro(" ", Clave), "btnRegistrar");
+            Assert.Contains("ERROR, no se pudo registrar el usuario, verifique sus datos.", navegador.Html);
 
             var dni = Dni();
             var usuario = NuevoCliente(navegador, dni);
@@ -84,6 +89,8 @@ namespace ShoppingCart.WebSite.Tests
             navegador.Abrir("Registrar.aspx");
             Assert.Equal(dni, navegador.Buscar("txtNumeroDocumento").GetAttributeValue("value", ""));
             Assert.Equal(Miraflores.ToString(), navegador.Buscar("ddlDistrito").SelectSingleNode(".//option[@selected]").GetAttributeValue("value", ""));
+            navegador.Enviar(new Dictionary<string, string> { { "txtEmail", "nuevo" + usuario + "@correo.localhost" } }, "btnActualizar");
+            Assert.Equal("nuevo" + usuario + "@correo.localhost", Navegador.Consultar("SELECT c.Email " + cliente, usuario));
         }
 
         [Fact]
@@ -133,6 +140,8 @@ namespace ShoppingCart.WebSite.Tests
             Assert.Contains("<strong>Realizar Pedido</strong>", navegador.Html);
             navegador.Enviar(new Dictionary<string, string> { { "chkEnviar", "on" } }, evento: "chkEnviar");
             navegador.Enviar(new Dictionary<string, string> { { "ddlProvincia", ProvinciaLima.ToString() } }, evento: "ddlProvincia");
+            // The province's first district brings its freight (Lima, 10.00), where Cañete's was 25.00.
+            Assert.Equal(10m + 5m, Monto(navegador.Texto("flete")));
             navegador.Enviar(new Dictionary<string, string> { { "ddlDistrito", Miraflores.ToString() } }, evento: "ddlDistrito");
             var flete = Convert.ToDecimal(Navegador.Consultar("SELECT Flete FROM Distrito WHERE IdDistrito = @p0", Miraflores));
             Assert.Equal(flete + 5m, Monto(navegador.Texto("flete")));
@@ -150,6 +159,19 @@ namespace ShoppingCart.WebSite.Tests
             Assert.Equal(string.Format(CultureInfo.InvariantCulture, "{0}|{1:0.00}|5.00|{2:0.00}|Av. Pardo 456|0", Miraflores, flete, bruto + flete + 5m),
                 Navegador.Consultar("SELECT CONCAT_WS('|', IdDistrito, CostoDistrito, CostoAdicional, CostoTotal, Direccion, Estado) FROM Envio WHERE IdPedido = @p0", idPedido));
             Assert.Equal("15|0|0|2026-12-14", Navegador.Consultar("SELECT CONCAT_WS('|', IdDepartamento, Estado, Documento, DATE(FechaOperacion)) FROM Pedido WHERE IdPedido = @p0", idPedido));
+        }
+
+        [Fact]
+        public void PedidoConEnvioFueraDeLosRangosDeCantidadNoCobraAdicional()
+        {
+            var navegador = new Navegador();
+            NuevoCliente(navegador, Dni());
+            EnLima(navegador);
+            Agregar(navegador, 1, "1001");
+            navegador.Abrir("Carrito.aspx");
+            navegador.Enviar(new Dictionary<string, string> { { "chkEnviar", "on" } }, evento: "chkEnviar");
+            var idPedido = Registrar(navegador, new Dictionary<string, string> { { "txtNumeroOperacion", "OP-" + Unico() }, { "txtFechaOperacion", "14/12/2026" } });
+            Assert.Equal(0m, Navegador.Consultar("SELECT CostoAdicional FROM Envio WHERE IdPedido = @p0", idPedido));
         }
 
         [Fact]

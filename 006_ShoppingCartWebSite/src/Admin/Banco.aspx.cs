@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using ShoppingCart.WebSite.Code;
@@ -11,7 +12,14 @@ namespace ShoppingCart.WebSite.Admin
 {
     public partial class Banco : BasePage
     {
-        private static CuentaCollection _cuentas;
+        /// <summary>
+        /// The accounts being edited live in the session of the administrator who opened the page.
+        /// </summary>
+        private static CuentaCollection _cuentas
+        {
+            get { return (CuentaCollection)HttpContext.Current.Session["Banco.Cuentas"]; }
+            set { HttpContext.Current.Session["Banco.Cuentas"] = value; }
+        }
 
         protected void Page_Load(object sender, EventArgs e)
         {

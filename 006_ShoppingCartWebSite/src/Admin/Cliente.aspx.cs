@@ -91,6 +91,7 @@ namespace ShoppingCart.WebSite.Admin
             txtTelefono.Text = cliente.Telefono;
             rblSexo.SelectedValue = cliente.Sexo;
 
+            if (cliente.Distrito == null) return;
             var distrito = Singleton<DistritoManager>.Instancia.Obtener(cliente.Distrito.IdDistrito);
             var provincia = Singleton<ProvinciaManager>.Instancia.Obtener(distrito.Provincia.IdProvincia);
             LoadProvincias(provincia.Departamento.IdDepartamento);
@@ -122,36 +123,44 @@ namespace ShoppingCart.WebSite.Admin
             var username = txtNumeroDocumento.Text;
             var password = txtNumeroDocumento.Text;
             var email = txtEmail.Text;
-            var user = Membership.CreateUser(username, password, email);
+            MembershipCreateStatus estado;
+            var user = Membership.CreateUser(username, password, email, null, null, true, out estado);
+            if (estado != MembershipCreateStatus.Success)
+            {
+                // A document number already used as a user name, or one the provider refuses.
+                ClientScript.RegisterStartupScript(GetType(), "mostrar",
+                                   "alert('No se pudo crear el usuario del cliente con este número de documento.');", true);
+                return;
+            }
             Roles.AddUserToRole(username, "Cliente");
 
-            var cliente = new Business.Entity.Cliente
-                              {
-                                  Apellidos = txtApellidos.Text.Trim(),
-                                  Celular = txtCelular.Text.Trim(),
-                                  Direccion = txtDireccion.Text.Trim(),
-                                  Dni = txtNumeroDocumento.Text.Trim(),
-                                  Email = txtEmail.Text.Trim(),
-                                  FechaNacimiento = GetCurrentDatetime(txtFechaNacimiento.Text.Trim()),
-                                  Foto = string.Empty,
-                                  Distrito = new Distrito { IdDistrito = Convert.ToInt32(ddlDistrito.SelectedValue) },
-                                  Nombre = txtNombres.Text.Trim(),
-                                  Ocupacion = txtOcupacion.Text.Trim(),
-                                  Ruc = txtRuc.Text.Trim(),
-                                  RazonSocial = txtRazonSocial.Text.Trim(),
-                                  Sexo = rblSexo.SelectedItem.Text.Substring(0, 1),
-                                  Telefono = txtTelefono.Text.Trim(),
-                                  UserID = (Guid)user.ProviderUserKey
-                              };
-            if (fuFoto.HasFile)
-            {
-                var path = Server.MapPath(ConfigurationManager.AppSettings["Foto"]) + user.UserName +
-                           Path.GetExtension(fuFoto.FileName);
-                fuFoto.SaveAs(path);
-                cliente.Foto = user.UserName + Path.GetExtension(fuFoto.FileName);
-            }
             try
             {
+                var cliente = new Business.Entity.Cliente
+                                  {
+                                      Apellidos = txtApellidos.Text.Trim(),
+                                      Celular = txtCelular.Text.Trim(),
+                                      Direccion = txtDireccion.Text.Trim(),
+                                      Dni = txtNumeroDocumento.Text.Trim(),
+                                      Email = txtEmail.Text.Trim(),
+                                      FechaNacimiento = GetCurrentDatetime(txtFechaNacimiento.Text.Trim()),
+                                      Foto = string.Empty,
+                                      Distrito = new Distrito { IdDistrito = Convert.ToInt32(ddlDistrito.SelectedValue) },
+                                      Nombre = txtNombres.Text.Trim(),
+                                      Ocupacion = txtOcupacion.Text.Trim(),
+                                      Ruc = txtRuc.Text.Trim(),
+                                      RazonSocial = txtRazonSocial.Text.Trim(),
+                                      Sexo = rblSexo.SelectedItem.Text.Substring(0, 1),
+                                      Telefono = txtTelefono.Text.Trim(),
+                                      UserID = (Guid)user.ProviderUserKey
+                                  };
+                if (fuFoto.HasFile && IsImage(fuFoto.FileName))
+                {
+                    var path = Server.MapPath(ConfigurationManager.AppSettings["Foto"]) + user.UserName +
+                               Path.GetExtension(fuFoto.FileName);
+                    fuFoto.SaveAs(path);
+                    cliente.Foto = user.UserName + Path.GetExtension(fuFoto.FileName);
+                }
                 Singleton<ClienteManager>.Instancia.Agregar(cliente);
                 ClientScript.RegisterStartupScript(GetType(), "mostrar1",
                                    "alert('Registro grabado satisfactoriamente');" +
@@ -160,6 +169,8 @@ namespace ShoppingCart.WebSite.Admin
             }
             catch
             {
+                // Without its customer the new user is removed, so the same number can be saved again.
+                Membership.DeleteUser(username);
                 ClientScript.RegisterStartupScript(GetType(), "mostrar",
                                    "alert('El Registro no se pudo grabar, intente de nuevo o más tarde.');", true);
             }
@@ -169,7 +180,7 @@ namespace ShoppingCart.WebSite.Admin
         {
             var idCliente = Convert.ToInt32(Request.QueryString.Get("idCliente"));
             var cliente = Singleton<ClienteManager>.Instancia.Obtener(idCliente);
-            var user = Membership.GetUser(cliente.Dni);
+            var user = Membership.GetUser(cliente.UserID);
 
             cliente.Apellidos = txtApellidos.Text.Trim();
             cliente.Celular = txtCelular.Text.Trim();
@@ -182,14 +193,14 @@ namespace ShoppingCart.WebSite.Admin
                 Membership.UpdateUser(user);
             }
             cliente.FechaNacimiento = GetCurrentDatetime(txtFechaNacimiento.Text.Trim());
-            if (fuFoto.HasFile)
+            if (fuFoto.HasFile && IsImage(fuFoto.FileName))
             {
                 var path = Server.MapPath(ConfigurationManager.AppSettings["Foto"]) + user.UserName +
                            Path.GetExtension(fuFoto.FileName);
                 fuFoto.SaveAs(path);
                 cliente.Foto = user.UserName + Path.GetExtension(fuFoto.FileName);
             }
-            cliente.Distrito.IdDistrito = Convert.ToInt32(ddlDistrito.SelectedValue);
+            cliente.Distrito = new Distrito { IdDistrito = Convert.ToInt32(ddlDistrito.SelectedValue) };
             cliente.Nombre = txtNombres.Text.Trim();
             cliente.Ocupacion = txtOcupacion.Text.Trim();
             cliente.Ruc = txtRuc.Text.Trim();

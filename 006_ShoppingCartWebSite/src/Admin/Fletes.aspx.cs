@@ -13,10 +13,10 @@ namespace ShoppingCart.WebSite.Admin
     public partial class Fletes : BasePage
     {
         /// <summary>
-        /// Static field: shared by every request and user of this page. It holds whatever list was
-        /// last loaded by any of them, and edits are written back from it.
+        /// The list of this request: read again from the file before each change, which is then
+        /// written back from it.
         /// </summary>
-        private static ParametroCollection _parametros;
+        private ParametroCollection _parametros;
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -69,6 +69,7 @@ namespace ShoppingCart.WebSite.Admin
         #region Mantenimiento de Fletes por Cantidad
         protected void LvParametrosItemCommand(object sender, ListViewCommandEventArgs e)
         {
+            _parametros = ParametroManager.Instancia.Listar(Server.MapPath(ConfigurationManager.AppSettings["Parametros"]));
             switch (e.CommandName)
             {
                 case "Insert":
@@ -130,7 +131,7 @@ namespace ShoppingCart.WebSite.Admin
 
         private void ModificarParametro(string id, ListViewItem item)
         {
-            // Edits the entry in the shared list in place before saving it to the file shown in
+            // Edits the entry in the list in place before saving it to the file shown in
             // litRutaXML.
             var parametro = (from p in _parametros
                              where p.IdParametro.Equals(id)
@@ -203,7 +204,7 @@ namespace ShoppingCart.WebSite.Admin
 
         private void LoadParametros()
         {
-            // Re-reads the file after each change, so the shared list reflects what was saved.
+            // Re-reads the file after each change, so the list reflects what was saved.
             _parametros = ParametroManager.Instancia.Listar(Server.MapPath(ConfigurationManager.AppSettings["Parametros"]));
             BindControl<Parametro>.BindListView(lvParametros, _parametros);
         }

@@ -225,7 +225,7 @@ namespace ShoppingCart.WebSite.Admin
         private void CargarAccion()
         {
             String accion = Request.QueryString.Get("Accion");
-            if (String.IsNullOrEmpty(accion)) Response.Redirect("Pedido.aspx", true);
+            if (String.IsNullOrEmpty(accion)) Response.Redirect("Pedidos.aspx", true);
             
             switch (accion)
             {

@@ -49,7 +49,7 @@ namespace ShoppingCart.WebSite.Cliente
                     Membership.UpdateUser(user);
                 }
                 cliente.FechaNacimiento = GetCurrentDatetime(txtFechaNacimiento.Text.Trim());
-                if (fuFoto.HasFile)
+                if (fuFoto.HasFile && IsImage(fuFoto.FileName))
                 {
                     var foto = user.UserName + Path.GetExtension(fuFoto.FileName);
                     var fullpath = Server.MapPath(ConfigurationManager.AppSettings["Foto"]) + foto;

@@ -13,6 +13,7 @@ using System.Text;
 using System.Diagnostics;
 using System.Globalization;
 using System.Drawing;
+using System.IO;
 
 namespace ShoppingCart.WebSite.Code
 {
@@ -228,6 +229,14 @@ namespace ShoppingCart.WebSite.Code
             {
                 thumbnail.Save(path);
             }
+        }
+
+        protected bool IsImage(string fileName)
+        {
+            // Only image files go to the site's image folders, with the extensions the line and
+            // product pages accept; any other upload is not stored.
+            var extension = Path.GetExtension(fileName).ToLower();
+            return extension == ".jpg" || extension == ".gif" || extension == ".bmp" || extension == ".png";
         }
 
         protected decimal CurrencyToDecimal(string value)

@@ -71,8 +71,16 @@ namespace ShoppingCart.WebSite.WebControls
                     // Obtener objeto TextBox que contiene el valor ingresado
                     var txtCantidad = (TextBox) ((ImageButton) e.CommandSource).Parent.FindControl("txtCantidad");
 
+                    // Una cantidad vacía o no numérica se rechaza y el carrito se muestra como estaba
+                    int cantidad;
+                    if (!int.TryParse(txtCantidad.Text, out cantidad))
+                    {
+                        LoadCarrito();
+                        break;
+                    }
+
                     // Establecer nueva cantidad del producto obtenido
-                    prodUpdate.Cantidad = Convert.ToInt32(txtCantidad.Text);
+                    prodUpdate.Cantidad = cantidad;
 
                     // Actualizar carrito
                     UpdateProducto(prodUpdate);
