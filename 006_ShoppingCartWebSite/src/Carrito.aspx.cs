@@ -57,14 +57,14 @@ namespace ShoppingCart.WebSite
             {
                 case "Actualizar":
                     var idProducto = Convert.ToInt32(e.CommandArgument);
-                    // Single throws if the product is no longer in the session cart, for example
-                    // after it was removed in another tab.
-                    var producto = Carrito.Single(p => p.IdProducto == idProducto);
+                    // A product no longer in the session cart (removed in another tab) is refused
+                    // as an unreadable quantity is.
+                    var producto = Carrito.SingleOrDefault(p => p.IdProducto == idProducto);
 
                     var txtCantidad = (TextBox)((LinkButton)e.CommandSource).Parent.FindControl("txtCantidad");
                     // An empty or non-numeric quantity is refused and the cart is shown as it was.
                     int cantidad;
-                    if (!int.TryParse(txtCantidad.Text, out cantidad))
+                    if (producto == null || !int.TryParse(txtCantidad.Text, out cantidad))
                     {
                         LoadCarrito();
                         break;

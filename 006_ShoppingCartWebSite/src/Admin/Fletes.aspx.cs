@@ -136,6 +136,13 @@ namespace ShoppingCart.WebSite.Admin
             var parametro = (from p in _parametros
                              where p.IdParametro.Equals(id)
                              select p).FirstOrDefault();
+            // An entry removed meanwhile by another user is not saved again.
+            if (parametro == null)
+            {
+                lvParametros.EditIndex = -1;
+                LoadParametros();
+                return;
+            }
             // The id itself can be changed here, so a duplicate id can be written. Later deletes
             // remove all entries sharing it.
             parametro.IdParametro = ((TextBox)item.FindControl("IdParametroTextBox")).Text;

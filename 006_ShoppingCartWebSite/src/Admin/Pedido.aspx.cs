@@ -399,9 +399,10 @@ namespace ShoppingCart.WebSite.Admin
             this.txtFechaOperacion.Text = pedido.FechaOperacion.ToString("dd/MM/yyyy");
             this.ddlBanco.SelectedValue = pedido.Banco.IdBanco.ToString();
             // The accounts are bound for the order's bank before the account is selected, because
-            // the value must exist in the list. This call also sets the currency literal.
+            // the value must exist in the list. The currency literal is then the order's account's.
             this.CargarCuentas(pedido.Banco.IdBanco);
             this.ddlCuenta.SelectedValue = pedido.Cuenta.IdCuenta.ToString();
+            this.litMoneda.Text = pedido.Cuenta.Moneda;
             this.ddlEstado.Text = pedido.NombreEstado;
             this.litAutorizador.Text = pedido.Autorizador;
             this.txtDescripcion.Text = pedido.Descripcion;

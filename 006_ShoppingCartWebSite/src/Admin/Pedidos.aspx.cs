@@ -83,7 +83,9 @@ namespace ShoppingCart.WebSite.Admin
                 var idCliente = Convert.ToInt32(ddlCliente.SelectedValue);
                 var estado = (byte)Enum.Parse(typeof(Business.Entity.Enums.Estado), ddlEstado.SelectedValue);
                 CargarPedidos(idDepartamento, idCliente, estado);
-            } catch(Exception) {}
+            } catch(Exception) {
+                litMensaje.Text = GetMessage("No se pudo cargar los Pedidos, por favor intente de nuevo o más tarde.", MessageType.errormsg);
+            }
         }
 
         private void CargarPedidos(int idDepartamento, int idCliente, byte estado)

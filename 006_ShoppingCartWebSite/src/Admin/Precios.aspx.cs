@@ -64,6 +64,7 @@ namespace ShoppingCart.WebSite.Admin
             hlkEditar.NavigateUrl = "Producto.aspx?IdProducto=" + idProducto + "&Accion=M";
             var precios = Singleton<ProductoDepartamentoManager>.Instancia.ListarPorIdProducto(idProducto);
             BindControl<PrecioStock>.BindGrid(gvPrecios, precios);
+            divPrecio.Visible = false;
             if (precios.Count == 0) return;
             divPrecio.Visible = true;
             txtPrecioGeneral.Text = string.Empty;

@@ -66,14 +66,15 @@ namespace ShoppingCart.WebSite.WebControls
             {
                 case "Actualizar":
                     // Obtener producto a actualizar
-                    var prodUpdate = Carrito.Single(p => p.IdProducto == Convert.ToInt32(e.CommandArgument));
+                    var prodUpdate = Carrito.SingleOrDefault(p => p.IdProducto == Convert.ToInt32(e.CommandArgument));
 
                     // Obtener objeto TextBox que contiene el valor ingresado
                     var txtCantidad = (TextBox) ((ImageButton) e.CommandSource).Parent.FindControl("txtCantidad");
 
-                    // Una cantidad vacía o no numérica se rechaza y el carrito se muestra como estaba
+                    // Un producto que ya no está en el carrito, o una cantidad vacía o no numérica, se
+                    // rechaza y el carrito se muestra como estaba
                     int cantidad;
-                    if (!int.TryParse(txtCantidad.Text, out cantidad))
+                    if (prodUpdate == null || !int.TryParse(txtCantidad.Text, out cantidad))
                     {
                         LoadCarrito();
                         break;
