@@ -367,17 +367,17 @@ namespace ObleTra.Controls.ComboBox
 		/// <summary>Resizes the drop down list to fit the items</summary>
 		private void AutoSizeInternal(ListView lv, bool adjustForVerticalScrollBar)
 		{
-			int width = 0;
-			int w1 = 0;
+			int contentWidth = 0;
+			int headerWidth = 0;
 			for (int i = 0; i < lv.Columns.Count; i++)
 			{
 				// Each column is sized to its content and then to its header, and the wider of the
 				// two is kept; for example, content 120 and header 80 gives 120.
 				lv.Columns[i].AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
-				width = lv.Columns[i].Width;
+				contentWidth = lv.Columns[i].Width;
 				lv.Columns[i].AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
-				w1 = lv.Columns[i].Width;
-				lv.Columns[i].Width = (w1 > width) ? w1 : width;
+				headerWidth = lv.Columns[i].Width;
+				lv.Columns[i].Width = (headerWidth > contentWidth) ? headerWidth : contentWidth;
 				// Adds 20 pixels of padding, so the 120 above gives a width of 140; with several
 				// columns only the last one decides it.
 				DropDownWidth = lv.Columns[i].Width+20;

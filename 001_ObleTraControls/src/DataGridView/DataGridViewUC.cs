@@ -125,8 +125,6 @@ namespace ObleTra.Controls.DataGridView
             }
             else if (e.KeyCode == Keys.Return)
             {
-                var cell = customDataGridView.CurrentCell;
-                var col = customColumns[cell.ColumnIndex];
                 // Editors are not wired to KeyPress, so Enter arrives here on KeyUp and is
                 // replayed as a synthetic key press. Its Handled flag is discarded.
                 ControlKeyPress(sender, new KeyPressEventArgs(Convert.ToChar(Keys.Return)));
