@@ -123,7 +123,7 @@ namespace ObleTra.Security
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.TsBarra);
-            this.Name = "AcctionBar";
+            this.Name = "ActionBar";
             this.Size = new System.Drawing.Size(561, 25);
             this.Load += new System.EventHandler(this.ActionBar_Load);
             this.TsBarra.ResumeLayout(false);
