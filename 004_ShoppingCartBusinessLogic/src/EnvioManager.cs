@@ -10,11 +10,11 @@ namespace ShoppingCart.Business.Logic
     [Serializable]
     public class EnvioManager : Singleton<EnvioManager>
     {
-        public Envio Obtener(int idEnvio)
+        public Envio Obtener(int idPedido)
         {
             try
             {
-                return Singleton<EnvioData>.Instancia.Obtener(idEnvio);
+                return Singleton<EnvioData>.Instancia.Obtener(idPedido);
             }
             catch (Exception)
             {

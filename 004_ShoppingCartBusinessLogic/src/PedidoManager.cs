@@ -18,8 +18,7 @@ namespace ShoppingCart.Business.Logic
         {
             try
             {
-                Pedido pedido = Singleton<PedidoData>.Instancia.Obtener(idPedido);
-                return pedido;
+                return Singleton<PedidoData>.Instancia.Obtener(idPedido);
             }
             catch (Exception)
             {
