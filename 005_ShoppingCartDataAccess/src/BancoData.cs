@@ -87,8 +87,8 @@ namespace ShoppingCart.DataAccess
                         BaseDatos.AddOutParameter(varDbCommand, "IdBanco", System.Data.DbType.Int32, 4);
                         BaseDatos.AddInParameter(varDbCommand, "Nombre", System.Data.DbType.String, banco.Nombre);
                         BaseDatos.AddInParameter(varDbCommand, "Descripcion", System.Data.DbType.String, banco.Descripcion);
-                        var varTransactions = BaseDatos.ExecuteNonQuery(varDbCommand, varTransaction);
-                        if (varTransactions == 0)
+                        var registros = BaseDatos.ExecuteNonQuery(varDbCommand, varTransaction);
+                        if (registros == 0)
                             throw new Exception("Error al Agregar Banco.");
                         
                         // The new id can only be read after the insert has run, and every account
@@ -108,8 +108,8 @@ namespace ShoppingCart.DataAccess
                             BaseDatos.SetParameterValue(varDbCommandCuenta, "IdBanco", idBanco);
                             BaseDatos.SetParameterValue(varDbCommandCuenta, "Numero",cuenta.Numero);
                             BaseDatos.SetParameterValue(varDbCommandCuenta, "Tipo", cuenta.Tipo);
-                            varTransactions = BaseDatos.ExecuteNonQuery(varDbCommandCuenta, varTransaction);
-                            if (varTransactions == 0)
+                            registros = BaseDatos.ExecuteNonQuery(varDbCommandCuenta, varTransaction);
+                            if (registros == 0)
                                 throw new Exception("Error al Agregar Cuenta.");
                         }
                         // The commit comes before the commands are disposed, so an exception
@@ -147,10 +147,10 @@ namespace ShoppingCart.DataAccess
                         BaseDatos.AddInParameter(varDbCommand, "IdBanco", System.Data.DbType.Int32, banco.IdBanco);
                         BaseDatos.AddInParameter(varDbCommand, "Nombre", System.Data.DbType.String, banco.Nombre);
                         BaseDatos.AddInParameter(varDbCommand, "Descripcion", System.Data.DbType.String, banco.Descripcion);
-                        var varTransactions = BaseDatos.ExecuteNonQuery(varDbCommand, varTransaction);
+                        var registros = BaseDatos.ExecuteNonQuery(varDbCommand, varTransaction);
                         // Zero affected rows, for example when the bank id does not exist, aborts
                         // and rolls back the whole change.
-                        if (varTransactions == 0)
+                        if (registros == 0)
                             throw new Exception("Error al Agregar Banco.");
 
                         var listaCuenta = new CuentaCollection();
@@ -196,17 +196,17 @@ namespace ShoppingCart.DataAccess
                         BaseDatos.AddInParameter(varDbCommandModificar, "Numero", System.Data.DbType.String);
                         BaseDatos.AddInParameter(varDbCommandModificar, "Tipo", System.Data.DbType.Byte);
                         // A kept account is updated under its stored id; a new one is inserted.
-                        foreach (var cuentas in banco.Cuentas)
+                        foreach (var cuenta in banco.Cuentas)
                         {
-                            var guardada = listaCuenta.FirstOrDefault(p => p.Numero == cuentas.Numero);
+                            var guardada = listaCuenta.FirstOrDefault(p => p.Numero == cuenta.Numero);
                             var varDbCommandGuardar = guardada == null ? varDbCommandCuenta : varDbCommandModificar;
                             if (guardada != null)
                                 BaseDatos.SetParameterValue(varDbCommandGuardar, "IdCuenta", guardada.IdCuenta);
                             BaseDatos.SetParameterValue(varDbCommandGuardar, "IdBanco", banco.IdBanco);
-                            BaseDatos.SetParameterValue(varDbCommandGuardar, "Numero", cuentas.Numero);
-                            BaseDatos.SetParameterValue(varDbCommandGuardar, "Tipo", cuentas.Tipo);
-                            varTransactions = BaseDatos.ExecuteNonQuery(varDbCommandGuardar, varTransaction);
-                            if (varTransactions == 0)
+                            BaseDatos.SetParameterValue(varDbCommandGuardar, "Numero", cuenta.Numero);
+                            BaseDatos.SetParameterValue(varDbCommandGuardar, "Tipo", cuenta.Tipo);
+                            registros = BaseDatos.ExecuteNonQuery(varDbCommandGuardar, varTransaction);
+                            if (registros == 0)
                                 throw new Exception(guardada == null ? "Error al Agregar Cuenta." : "Error al Modificar Cuenta.");
                         }
                         varTransaction.Commit();
@@ -233,8 +233,8 @@ namespace ShoppingCart.DataAccess
         {
             var varDbCommand = BaseDatos.GetStoredProcCommand("DeleteBanco");
             BaseDatos.AddInParameter(varDbCommand, "IdBanco", System.Data.DbType.Int32, idBanco);
-            var varTransaction = BaseDatos.ExecuteNonQuery(varDbCommand);
-            if (varTransaction == 0)
+            var registros = BaseDatos.ExecuteNonQuery(varDbCommand);
+            if (registros == 0)
                 throw new Exception("Error al Eliminar Banco.");
             varDbCommand.Dispose();
             return true;

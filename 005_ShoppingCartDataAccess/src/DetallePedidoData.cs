@@ -63,10 +63,10 @@ namespace ShoppingCart.DataAccess
 			// parameters must accept these types.
 			BaseDatos.AddInParameter(varDbCommand, "Precio",System.Data.DbType.Currency,  detallePedido.Precio);
 			BaseDatos.AddInParameter(varDbCommand, "Descuento",System.Data.DbType.Decimal,  detallePedido.Descuento);
-			var inTransaction = BaseDatos.ExecuteNonQuery(varDbCommand);
+			var registros = BaseDatos.ExecuteNonQuery(varDbCommand);
 			// A count of zero rows is treated as a failed insert and raises an exception, so the
 			// command is not disposed on that path.
-			if (inTransaction == 0)
+			if (registros == 0)
 				throw new Exception("Error al Agregar DetallePedido.");
 			varDbCommand.Dispose();
 			// Returns 1 on success, not the number of affected rows.
@@ -81,10 +81,10 @@ namespace ShoppingCart.DataAccess
 			BaseDatos.AddInParameter(varDbCommand, "Cantidad", System.Data.DbType.Int32,detallePedido.Cantidad);
 			BaseDatos.AddInParameter(varDbCommand, "Precio",System.Data.DbType.Currency, detallePedido.Precio);
 			BaseDatos.AddInParameter(varDbCommand, "Descuento", System.Data.DbType.Decimal,detallePedido.Descuento);
-			var varTransaction = BaseDatos.ExecuteNonQuery(varDbCommand);
+			var registros = BaseDatos.ExecuteNonQuery(varDbCommand);
 			// Zero affected rows, for example when the order line does not exist, raises an
 			// exception instead of returning false.
-			if (varTransaction == 0)
+			if (registros == 0)
 				throw new Exception("Error al Modificar DetallePedido.");
 			varDbCommand.Dispose();
 			return true;
@@ -95,8 +95,8 @@ namespace ShoppingCart.DataAccess
 			var varDbCommand = BaseDatos.GetStoredProcCommand("DeleteDetallePedido");
 			BaseDatos.AddInParameter(varDbCommand, "IdPedido",System.Data.DbType.Int32, idPedido);
 			BaseDatos.AddInParameter(varDbCommand, "IdProducto",System.Data.DbType.Int32, idProducto);
-			var varTransaction = BaseDatos.ExecuteNonQuery(varDbCommand);
-			if (varTransaction == 0)
+			var registros = BaseDatos.ExecuteNonQuery(varDbCommand);
+			if (registros == 0)
 				throw new Exception("Error al Eliminar DetallePedido.");
 			varDbCommand.Dispose();
 			return true;
@@ -110,8 +110,8 @@ namespace ShoppingCart.DataAccess
 		{
 			var varDbCommand = BaseDatos.GetStoredProcCommand("DeleteDetallePedidoByIdPedido");
 			BaseDatos.AddInParameter(varDbCommand, "IdPedido",System.Data.DbType.Int32, idPedido);
-			var varTransaction = BaseDatos.ExecuteNonQuery(varDbCommand);
-			if (varTransaction == 0)
+			var registros = BaseDatos.ExecuteNonQuery(varDbCommand);
+			if (registros == 0)
 				throw new Exception("Error al Eliminar DetallePedido.");
 			varDbCommand.Dispose();
 		}
@@ -123,8 +123,8 @@ namespace ShoppingCart.DataAccess
 		{
 			var varDbCommand = BaseDatos.GetStoredProcCommand("DeleteDetallePedidoByIdProducto");
 			BaseDatos.AddInParameter(varDbCommand, "IdProducto",System.Data.DbType.Int32, idProducto);
-			var varTransaction = BaseDatos.ExecuteNonQuery(varDbCommand);
-			if (varTransaction == 0)
+			var registros = BaseDatos.ExecuteNonQuery(varDbCommand);
+			if (registros == 0)
 				throw new Exception("Error al Eliminar DetallePedido.");
 			varDbCommand.Dispose();
 		}

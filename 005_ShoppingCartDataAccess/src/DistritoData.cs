@@ -24,7 +24,7 @@ namespace ShoppingCart.DataAccess
 
         public Distrito Obtener(int idDistrito)
         {
-            Distrito obj = null;
+            Distrito distrito = null;
 
             DbCommand dbCommand = BaseDatos.GetStoredProcCommand("SelectDistrito");
 
@@ -36,20 +36,20 @@ namespace ShoppingCart.DataAccess
                 // method returns null.
                 while (dr.Read())
                 {
-                    obj = new Distrito();
-                    obj.IdDistrito = dr.GetInt32(dr.GetOrdinal("IdDistrito"));
+                    distrito = new Distrito();
+                    distrito.IdDistrito = dr.GetInt32(dr.GetOrdinal("IdDistrito"));
                     // Runs a separate province query per district row, while this reader is still
                     // open.
-                    obj.Provincia = Singleton<ProvinciaData>.Instancia.Obtener(dr.GetInt32(dr.GetOrdinal("IdProvincia")));
-                    obj.Nombre = dr.GetString(dr.GetOrdinal("Nombre"));
+                    distrito.Provincia = Singleton<ProvinciaData>.Instancia.Obtener(dr.GetInt32(dr.GetOrdinal("IdProvincia")));
+                    distrito.Nombre = dr.GetString(dr.GetOrdinal("Nombre"));
                     // A null freight is read as zero, so callers cannot tell a missing freight
                     // from a free one.
-                    obj.Flete = dr.IsDBNull(dr.GetOrdinal("Flete")) ? (decimal)0.0 : dr.GetDecimal(dr.GetOrdinal("Flete"));
-                    obj.Estado = dr.GetBoolean(dr.GetOrdinal("Estado"));
+                    distrito.Flete = dr.IsDBNull(dr.GetOrdinal("Flete")) ? (decimal)0.0 : dr.GetDecimal(dr.GetOrdinal("Flete"));
+                    distrito.Estado = dr.GetBoolean(dr.GetOrdinal("Estado"));
                 }
             }
             dbCommand.Dispose();
-            return obj;
+            return distrito;
         }
 
         public int Agregar(Distrito distrito)
@@ -62,11 +62,11 @@ namespace ShoppingCart.DataAccess
             BaseDatos.AddInParameter(dbCommand, "Flete", DbType.Decimal, distrito.Flete);
             BaseDatos.AddInParameter(dbCommand, "Estado", DbType.Boolean, distrito.Estado);
 
-            int num = BaseDatos.ExecuteNonQuery(dbCommand);
+            int registros = BaseDatos.ExecuteNonQuery(dbCommand);
 
             // Zero affected rows raises an exception, so a procedure that suppresses its row count
             // makes every insert fail.
-            if (num == 0)
+            if (registros == 0)
                 throw new Exception("Error al Agregar Distrito.");
 
             dbCommand.Dispose();
@@ -85,9 +85,9 @@ namespace ShoppingCart.DataAccess
             BaseDatos.AddInParameter(dbCommand, "Flete", DbType.Decimal, distrito.Flete);
             BaseDatos.AddInParameter(dbCommand, "Estado", DbType.Boolean, distrito.Estado);
 
-            int num = BaseDatos.ExecuteNonQuery(dbCommand);
+            int registros = BaseDatos.ExecuteNonQuery(dbCommand);
 
-            if (num == 0)
+            if (registros == 0)
                 throw new Exception("Error al Modificar Distrito.");
 
             dbCommand.Dispose();
@@ -100,9 +100,9 @@ namespace ShoppingCart.DataAccess
 
             BaseDatos.AddInParameter(dbCommand, "IdDistrito", DbType.Int32, idDistrito);
 
-            int num = BaseDatos.ExecuteNonQuery(dbCommand);
+            int registros = BaseDatos.ExecuteNonQuery(dbCommand);
 
-            if (num == 0)
+            if (registros == 0)
                 throw new Exception("Error al Eliminar Distrito.");
 
             dbCommand.Dispose();

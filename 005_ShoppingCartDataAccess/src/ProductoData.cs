@@ -90,8 +90,8 @@ namespace ShoppingCart.DataAccess
             BaseDatos.AddInParameter(varDbCommand, "Icono", System.Data.DbType.String, producto.Icono);
             BaseDatos.AddInParameter(varDbCommand, "Imagen", System.Data.DbType.String, producto.Imagen);
             BaseDatos.AddInParameter(varDbCommand, "Estado", System.Data.DbType.Boolean, producto.Estado);
-            var varTransaction = BaseDatos.ExecuteNonQuery(varDbCommand);
-            if (varTransaction == 0)
+            var registros = BaseDatos.ExecuteNonQuery(varDbCommand);
+            if (registros == 0)
                 throw new Exception("Error al Agregar Producto.");
             // Read only after the insert succeeds; a null output value would make this cast throw.
             var idProducto = (int)BaseDatos.GetParameterValue(varDbCommand, "IdProducto");
@@ -112,10 +112,10 @@ namespace ShoppingCart.DataAccess
             BaseDatos.AddInParameter(varDbCommand, "Icono", System.Data.DbType.String, producto.Icono);
             BaseDatos.AddInParameter(varDbCommand, "Imagen", System.Data.DbType.String, producto.Imagen);
             BaseDatos.AddInParameter(varDbCommand, "Estado", System.Data.DbType.Boolean, producto.Estado);
-            var varTransaction = BaseDatos.ExecuteNonQuery(varDbCommand);
+            var registros = BaseDatos.ExecuteNonQuery(varDbCommand);
             // Zero affected rows, for example when the product id does not exist, raises an
             // exception instead of returning false.
-            if (varTransaction == 0)
+            if (registros == 0)
                 throw new Exception("Error al Modificar Producto.");
             varDbCommand.Dispose();
             return true;
@@ -128,8 +128,8 @@ namespace ShoppingCart.DataAccess
         {
             var varDbCommand = BaseDatos.GetStoredProcCommand("DeleteProducto");
             BaseDatos.AddInParameter(varDbCommand, "IdProducto", System.Data.DbType.Int32, idProducto);
-            var varTransaction = BaseDatos.ExecuteNonQuery(varDbCommand);
-            if (varTransaction == 0)
+            var registros = BaseDatos.ExecuteNonQuery(varDbCommand);
+            if (registros == 0)
                 throw new Exception("Error al Eliminar Producto.");
             varDbCommand.Dispose();
             return true;
@@ -142,8 +142,8 @@ namespace ShoppingCart.DataAccess
         {
             var varDbCommand = BaseDatos.GetStoredProcCommand("DeleteProductoByIdLinea");
             BaseDatos.AddInParameter(varDbCommand, "IdLinea", System.Data.DbType.Int32, idLinea);
-            var varTransaction = BaseDatos.ExecuteNonQuery(varDbCommand);
-            if (varTransaction == 0)
+            var registros = BaseDatos.ExecuteNonQuery(varDbCommand);
+            if (registros == 0)
                 throw new Exception("Error al Eliminar Producto.");
             varDbCommand.Dispose();
         }
