@@ -13,7 +13,7 @@ fi
 [ "${2:-}" = --nuevo ] && mysql -e "DROP DATABASE IF EXISTS \`$db\`"
 if ! mysql -e "USE \`$db\`" 2>/dev/null; then
   mysql -e "CREATE DATABASE \`$db\` CHARACTER SET utf8mb4"
-  mysql "$db" < 005_ShoppingCartDataAccess/Database/ShoppingCart.sql
+  mysql "$db" < ShoppingCart.DataAccess/Database/ShoppingCart.sql
 fi
 for host in localhost 127.0.0.1; do
   mysql -e "CREATE USER IF NOT EXISTS 'shoppingcart'@'$host' IDENTIFIED BY 'shoppingcart'; GRANT ALL ON \`$db\`.* TO 'shoppingcart'@'$host'"
