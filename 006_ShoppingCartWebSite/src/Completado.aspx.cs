@@ -9,7 +9,7 @@ namespace ShoppingCart.WebSite
         {
             var codigo = Request.QueryString.Get("codigo");
             if (string.IsNullOrEmpty(codigo)) Response.Redirect("Default.aspx");
-            litCodigo.Text = codigo.ToString().PadLeft(5, '0');
+            litCodigo.Text = codigo.PadLeft(5, '0');
         }
     }
 }

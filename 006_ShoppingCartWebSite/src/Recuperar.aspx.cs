@@ -22,8 +22,8 @@ namespace ShoppingCart.WebSite
                 var user = Membership.GetUser(txtUsername.Text);
                 var cliente = Singleton<ClienteManager>.Instancia.ObtenerPorDni(txtUsername.Text);
                 if (user == null) user = Membership.GetUser(cliente.UserID);
-                var Email = Request.MapPath("~/Templates/RecoveryPassword.htm");
-                var sr = new StreamReader(Email);
+                var file = Request.MapPath("~/Templates/RecoveryPassword.htm");
+                var sr = new StreamReader(file);
                 var contenido = sr.ReadToEnd();
                 contenido = contenido.Replace("#MES#", DateTime.Now.ToString("MMMM"));
                 contenido = contenido.Replace("#ANIO#", DateTime.Now.Year.ToString());

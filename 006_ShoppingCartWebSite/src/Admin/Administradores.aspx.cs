@@ -90,9 +90,9 @@ namespace ShoppingCart.WebSite.Admin
         /// </summary>
         private void CargarAdministradores()
         {
-            var roles = Roles.GetUsersInRole("Administrador");
+            var administradores = Roles.GetUsersInRole("Administrador");
             var usuarios = new UsuarioCollection();
-            foreach (string userName in roles)
+            foreach (string userName in administradores)
             {
                 // A user name that is in the role but has no membership account makes this return
                 // null, and reading its email then fails.
@@ -156,7 +156,7 @@ namespace ShoppingCart.WebSite.Admin
                 // The alert is registered on the update panel because the page is updated through
                 // a partial postback; the message is placed inside single quotes, so a quote in
                 // the text would end the script string early.
-                ScriptManager.RegisterStartupScript((Control)this.upnActualizar, this.GetType(), "MensajeError", "alert('" + errorMessage + "');", true);
+                ScriptManager.RegisterStartupScript(this.upnActualizar, this.GetType(), "MensajeError", "alert('" + errorMessage + "');", true);
             }
         }
 

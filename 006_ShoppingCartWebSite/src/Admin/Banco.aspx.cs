@@ -89,8 +89,8 @@ namespace ShoppingCart.WebSite.Admin
         private void AgregarCuenta(System.Web.UI.WebControls.ListViewItem item)
         {
             var numero = ((TextBox)item.FindControl("txtNumero")).Text;
-            var band = _cuentas.Where(p => p.Numero == numero).SingleOrDefault();
-            if (band == null) 
+            var existente = _cuentas.Where(p => p.Numero == numero).SingleOrDefault();
+            if (existente == null) 
             _cuentas.Add(new Cuenta { Numero = numero, Tipo = Convert.ToByte(((DropDownList)item.FindControl("ddlMonedas")).SelectedValue) });
             else
             {

@@ -135,7 +135,6 @@ namespace ShoppingCart.WebSite.Admin
 
         protected void DdlDistritoSelectedIndexChanged(object sender, EventArgs e)
         {
-            Int32 idDistrito = Convert.ToInt32(this.ddlDistrito.SelectedValue);
             this.CalcularMontos();
         }
 
@@ -148,8 +147,7 @@ namespace ShoppingCart.WebSite.Admin
 
         protected void LvDetalleItemCommand(object sender, ListViewCommandEventArgs e)
         {
-            String command = e.CommandName;
-            switch (command)
+            switch (e.CommandName)
             {
                 case "Insert":
                     this.AgregarDetalle(e.Item);
@@ -204,12 +202,12 @@ namespace ShoppingCart.WebSite.Admin
             Int32 idProducto = Convert.ToInt32(ddlProducto.SelectedValue);
             Int32 idDepartamento = Convert.ToInt32(ddlDepartamento.SelectedValue);
             // The price shown depends on both the product and the department currently selected.
-            PrecioStock producto = Singleton<ProductoDepartamentoManager>.Instancia.Obtener(idProducto, idDepartamento);
+            PrecioStock precioStock = Singleton<ProductoDepartamentoManager>.Instancia.Obtener(idProducto, idDepartamento);
 
             // The price box is a sibling of the product dropdown inside the same ListView item.
             TextBox txtPrecio = (TextBox)ddlProducto.Parent.FindControl("txtPrecio");
 
-            txtPrecio.Text = producto.Precio.ToString();
+            txtPrecio.Text = precioStock.Precio.ToString();
         }
 
         protected void BtnGuardarClick(object sender, EventArgs e)
@@ -337,7 +335,7 @@ namespace ShoppingCart.WebSite.Admin
 
             if (null == detalle)
             {
-                DetallePedido producto = new DetallePedido()
+                DetallePedido nuevoDetalle = new DetallePedido()
                 {
                     IdProducto = idProducto,
                     Producto = Singleton<ProductoManager>.Instancia.Obtener(idProducto),
@@ -346,7 +344,7 @@ namespace ShoppingCart.WebSite.Admin
                     Descuento = Convert.ToDecimal(((TextBox)item.FindControl("txtDescuento")).Text)
                 };
 
-                _detalle.Add(producto);
+                _detalle.Add(nuevoDetalle);
             }
             else
             {
@@ -456,7 +454,6 @@ namespace ShoppingCart.WebSite.Admin
             // example, 3 units at 20.00 plus 1 unit at 15.00 gives 75.00.
             Decimal total = _detalle.Sum(p => p.Cantidad * p.Precio);
 
-            Int32 cantidad = _detalle.Sum(p => p.Cantidad);
             this.litTotal.Text = _detalle.Sum(d => d.Cantidad * d.Precio).ToString("C");
 
             if (this.chkEnviar.Checked)
@@ -641,9 +638,7 @@ namespace ShoppingCart.WebSite.Admin
             // Picks the first parameter whose quantity range contains the total units ordered. For
             // example, with ranges 1–10 and 11–50, an order of 12 units gets the second one. When
             // no range matches, the result is null and callers treat the surcharge as zero.
-            Parametro parametro = parametros.Where(p => p.CantidadMinima <= cantidad && p.CantidadMaxima >= cantidad).FirstOrDefault();
-
-            return parametro;
+            return parametros.Where(p => p.CantidadMinima <= cantidad && p.CantidadMaxima >= cantidad).FirstOrDefault();
         }
 
         #endregion

@@ -75,7 +75,7 @@ namespace ShoppingCart.WebSite.Admin
             try
             {
                 var lstPrecios = new PrecioStockCollection();
-                lstPrecios.AddRange(gvPrecios.Rows.Cast<GridViewRow>().Select(row => new PrecioStock { Producto = new Business.Entity.Producto { IdProducto = int.Parse(litIdProducto.Text) }, Departamento = new Departamento { IdDepartamento = Convert.ToInt32(row.Cells[0].Text) }, Stock = Convert.ToInt32(((TextBox)row.FindControl("txtStock")).Text), Precio = Convert.ToDecimal(((TextBox)row.FindControl("txtPrecio")).Text), Estado = Convert.ToBoolean(((CheckBox)row.FindControl("ckbEstado")).Checked), }));
+                lstPrecios.AddRange(gvPrecios.Rows.Cast<GridViewRow>().Select(row => new PrecioStock { Producto = new Business.Entity.Producto { IdProducto = int.Parse(litIdProducto.Text) }, Departamento = new Departamento { IdDepartamento = Convert.ToInt32(row.Cells[0].Text) }, Stock = Convert.ToInt32(((TextBox)row.FindControl("txtStock")).Text), Precio = Convert.ToDecimal(((TextBox)row.FindControl("txtPrecio")).Text), Estado = ((CheckBox)row.FindControl("ckbEstado")).Checked, }));
                 Singleton<ProductoDepartamentoManager>.Instancia.Agregar(lstPrecios);
                 litMensaje.Text = "<div class=\"message info\"><p>Exito! los precios se guardaron satisfactoriamente.</p></div>";
             }

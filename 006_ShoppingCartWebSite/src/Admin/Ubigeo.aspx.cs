@@ -45,7 +45,7 @@ namespace ShoppingCart.WebSite.Admin
                 var item = Singleton<DepartamentoManager>.Instancia.Obtener(idDepartamento);
                 // Each row is read again from the store and written back one by one. If one fails,
                 // the earlier rows stay saved.
-                item.Estado = Convert.ToBoolean(((CheckBox)row.FindControl("ckbEstado")).Checked);
+                item.Estado = ((CheckBox)row.FindControl("ckbEstado")).Checked;
                 Singleton<DepartamentoManager>.Instancia.Modificar(item);
             }
             litMensaje1.Text = "Estado de departametos actualizados satisfactoriamente.";
@@ -57,7 +57,7 @@ namespace ShoppingCart.WebSite.Admin
             {
                 int idProvincia = Convert.ToInt32(row.Cells[1].Text);
                 var item = Singleton<ProvinciaManager>.Instancia.Obtener(idProvincia);
-                item.Estado = Convert.ToBoolean(((CheckBox)row.FindControl("ckbEstado")).Checked);
+                item.Estado = ((CheckBox)row.FindControl("ckbEstado")).Checked;
                 Singleton<ProvinciaManager>.Instancia.Modificar(item);
             }
             litMensaje2.Text = "Estado de provincias actualizados satisfactoriamente.";
@@ -71,7 +71,7 @@ namespace ShoppingCart.WebSite.Admin
                 // grid's column layout is different.
                 int IdDistrito = Convert.ToInt32(row.Cells[0].Text);
                 var item = Singleton<DistritoManager>.Instancia.Obtener(IdDistrito);
-                item.Estado = Convert.ToBoolean(((CheckBox)row.FindControl("ckbEstado")).Checked);
+                item.Estado = ((CheckBox)row.FindControl("ckbEstado")).Checked;
                 Singleton<DistritoManager>.Instancia.Modificar(item);
             }
             litMensaje3.Text = "Estado de distritos actualizados satisfactoriamente.";

@@ -81,7 +81,6 @@ namespace ShoppingCart.WebSite.Cliente
             // right after the binding in LoadPedido. On later postbacks the DataSource is not
             // restored.
             var monto = detalles.Sum(p => p.Cantidad * p.Precio);
-            var count = detalles.Sum(p => p.Cantidad);
 
             litTotal.Text = (detalles.Sum(d => d.Cantidad * d.Precio)).ToString("C");
 

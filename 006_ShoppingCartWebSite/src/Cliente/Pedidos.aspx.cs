@@ -132,7 +132,6 @@ namespace ShoppingCart.WebSite.Cliente
 
             // Sumar SubTotales
             var total = detalle.Sum(p => p.Cantidad * p.Precio);
-            var cantidad = detalle.Sum(p => p.Cantidad);
 
             // Mostrar SubTotal en UI
             litTotal.Text = detalle.Sum(d => d.Cantidad * d.Precio).ToString("C");

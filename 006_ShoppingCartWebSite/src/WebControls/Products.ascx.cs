@@ -105,18 +105,18 @@ namespace ShoppingCart.WebSite.WebControls
         private void UpdateProducto(Producto producto)
         {
             // Obtener lista de carrito de compras de la sesión actual
-            List<Producto> unfilter = Carrito;
+            List<Producto> collection = Carrito;
 
-            var existente = unfilter.Where(p => p.IdProducto == producto.IdProducto).FirstOrDefault();
+            var existente = collection.Where(p => p.IdProducto == producto.IdProducto).FirstOrDefault();
                 
             // Comprobar si el producto está invocando a modificar existe
             if (existente != null)
                 existente.Cantidad = producto.Cantidad;
             else
-                unfilter.Add(producto);
+                collection.Add(producto);
             
             // Establecer el nuevo carrito en sesión
-            Carrito = unfilter;
+            Carrito = collection;
         }
 
         
@@ -124,13 +124,13 @@ namespace ShoppingCart.WebSite.WebControls
         private void RemoveProducto(int idProducto)
         {
             // Obtener datos del carrito actual
-            var unfilter = Carrito;
+            var collection = Carrito;
             
             // Borrar de la sesión
-            unfilter.RemoveAll(p => p.IdProducto == idProducto);
+            collection.RemoveAll(p => p.IdProducto == idProducto);
             
             // Actualizar variale de sesión
-            Carrito = unfilter;
+            Carrito = collection;
         }
     }
 }
