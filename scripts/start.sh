@@ -6,13 +6,13 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 port=${1:-8080}
-root=$(realpath "${2:-006_ShoppingCartWebSite/src}")
+root=$(realpath "${2:-ShoppingCart.WebSite/src}")
 db=${3:-ShoppingCart}
 bash scripts/database.sh "$db"
 if ! (echo > /dev/tcp/127.0.0.1/2525) 2>/dev/null; then
   setsid /usr/bin/python3 stubs/smtp/servidor.py > /tmp/shoppingcart-smtp.log 2>&1 < /dev/null &
 fi
-[ -f "$root/bin/ShoppingCart.WebSite.dll" ] || dotnet build 006_ShoppingCartWebSite
+[ -f "$root/bin/ShoppingCart.WebSite.dll" ] || dotnet build ShoppingCart.WebSite
 run=/tmp/shoppingcart-$port
 fcgi=$((port + 1000))
 mkdir -p "$run"

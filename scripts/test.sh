@@ -7,7 +7,7 @@ cd "$(dirname "$0")/.."
 bash scripts/database.sh ShoppingCartTest --nuevo
 dotnet build EnterpriseApplications.slnx
 sitio=/tmp/shoppingcart-test-site
-rm -rf "$sitio" && cp -r 006_ShoppingCartWebSite/src "$sitio"
+rm -rf "$sitio" && cp -r ShoppingCart.WebSite/src "$sitio"
 sed -i 's/Database=ShoppingCart;/Database=ShoppingCartTest;/' "$sitio/Web.config"
 bash scripts/start.sh 8081 "$sitio" ShoppingCartTest
 xvfb-run -a dotnet test EnterpriseApplications.slnx --no-build
