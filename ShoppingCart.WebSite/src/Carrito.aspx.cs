@@ -42,7 +42,7 @@ namespace ShoppingCart.WebSite
 
         protected void DdlProvinciaSelectedIndexChanged(object sender, EventArgs e)
         {
-            LoadDistrtios(Convert.ToInt32(ddlProvincia.SelectedValue));
+            LoadDistritos(Convert.ToInt32(ddlProvincia.SelectedValue));
             CalcularMontos();
         }
 
@@ -214,7 +214,7 @@ namespace ShoppingCart.WebSite
             {
                 // The district list is filled for the first province because the drop-down shows
                 // that one selected before any change event fires.
-                LoadDistrtios(list.First().IdProvincia);
+                LoadDistritos(list.First().IdProvincia);
             }
             else
             {
@@ -224,7 +224,7 @@ namespace ShoppingCart.WebSite
             }
         }
 
-        private void LoadDistrtios(int idProvincia)
+        private void LoadDistritos(int idProvincia)
         {
             IList<Distrito> list = Singleton<DistritoManager>.Instancia.ListarPorIdProvincia(idProvincia, true);
             list = list.Where(d => d.Estado).ToList();

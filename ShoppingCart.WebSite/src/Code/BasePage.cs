@@ -153,13 +153,13 @@ namespace ShoppingCart.WebSite.Code
             // Takes the last URL segment, or the one before it when the URL ends in '/', then
             // drops the query and extension. For example "/Cliente/compras.aspx?id=3" gives
             // "Compras".
-            var pathes = HttpContext.Current.Request.RawUrl.Split('/');
-            var name = pathes[pathes.GetUpperBound(0)] == "" ?
-                pathes[pathes.GetUpperBound(0) - 1] : pathes[pathes.GetUpperBound(0)];
-            pathes = name.Split('?');
-            name = pathes[0];
-            pathes = name.Split('.');
-            name = pathes[0];
+            var paths = HttpContext.Current.Request.RawUrl.Split('/');
+            var name = paths[paths.GetUpperBound(0)] == "" ?
+                paths[paths.GetUpperBound(0) - 1] : paths[paths.GetUpperBound(0)];
+            paths = name.Split('?');
+            name = paths[0];
+            paths = name.Split('.');
+            name = paths[0];
             if (name.Length == 0)
                 return name;
 
@@ -180,14 +180,14 @@ namespace ShoppingCart.WebSite.Code
             return DateTime.Parse(datetime, culture, DateTimeStyles.NoCurrentDateDefault);
         }
 
-        protected string RemoveHtmlTags(string content, int lenght)
+        protected string RemoveHtmlTags(string content, int length)
         {
             var clean = Regex.Replace(content, @"\<[^\>]*\>", "");
-            // Cuts to lenght characters including the three-dot suffix. For example, length 10 on
+            // Cuts to length characters including the three-dot suffix. For example, length 10 on
             // a 20-character text gives 7 characters plus "...". A length of 3 or less, or one not
             // shorter than the text, returns the whole text.
-            return lenght > 3 && lenght < clean.Length && (lenght - 3 < clean.Length) ?
-                clean.Substring(0, lenght - 3) + "..." : clean;
+            return length > 3 && length < clean.Length && (length - 3 < clean.Length) ?
+                clean.Substring(0, length - 3) + "..." : clean;
         }
 
         protected bool SendEmail(string address, string subject, string body)
